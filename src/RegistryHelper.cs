@@ -1,0 +1,123 @@
+using System;
+using Microsoft.Win32;
+
+namespace IconDeveloper
+{
+    public static class RegistryHelper
+    {
+        public static object GetRegistryKeyValue(string key, string valueName, object defaultValue)
+        {
+            // The key must begin with a hive name such as HKEY_CURRENT_USER. This returns null if
+            // the key is absent, and defaultValue if only the value is absent.
+            var value = Registry.GetValue(key, valueName, defaultValue);
+            return value;
+        }
+
+        public static void SetRegistryKeyValue(string key, string valueName, object value)
+        {
+            // SetValue creates the key if it does not exist.
+            Registry.SetValue(key, valueName, value);
+        }
+
+        public static string[] GetRegistryKeysInDirectory(string directory)
+        {
+            // Hives are tried in order, and the first one where the path opens supplies all the
+            // names. Same-named subkeys in later hives are never merged in.
+            var registryKey = Registry.LocalMachine.OpenSubKey(directory);
+            if (registryKey != null)
+                return registryKey.GetSubKeyNames();
+
+            registryKey = Registry.CurrentUser.OpenSubKey(directory);
+            if (registryKey != null)
+                return registryKey.GetSubKeyNames();
+
+            registryKey = Registry.CurrentConfig.OpenSubKey(directory);
+            if (registryKey != null)
+                return registryKey.GetSubKeyNames();
+
+            return null;
+        }
+
+        public static string[] GetValueNamesInDirectory(string directory)
+        {
+            // The hive order here starts with CurrentUser, unlike GetRegistryKeysInDirectory, so
+            // the same path can resolve to a different hive.
+            var registryKey = Registry.CurrentUser.OpenSubKey(directory);
+            if (registryKey != null)
+                return registryKey.GetValueNames();
+            registryKey = Registry.CurrentConfig.OpenSubKey(directory);
+            if (registryKey != null)
+                return registryKey.GetValueNames();
+
+            registryKey = Registry.LocalMachine.OpenSubKey(directory);
+            if (registryKey != null)
+                return registryKey.GetValueNames();
+
+            return null;
+        }
+
+        public static string FindRegistryKey(string directory, string searchParameter)
+        {
+            // Returns null when no hive has the path or the path has no subkeys.
+            string[] keynames = GetRegistryKeysInDirectory(directory);
+            if (keynames == null)
+                return null;
+            int minDiff = int.MaxValue;
+            string bestKey = null;
+            foreach (string key in keynames)
+            {
+                // An exact, case-sensitive match ends the search at once, so it wins over any
+                // earlier near match.
+                if (key.Equals(searchParameter))
+                {
+                    bestKey = key;
+                    break;
+                }
+                else
+                {
+                    // CompareTo gives only an ordering, so ties on the smallest absolute result
+                    // keep the earliest name in enumeration order.
+                    int diff = Math.Abs(key.CompareTo(searchParameter));
+                    if (diff < minDiff)
+                    {
+                        minDiff = diff;
+                        bestKey = key;
+                    }
+                }
+            }
+            return bestKey;
+        }
+
+        public static string FindValueName(string directory, string searchParameter)
+        {
+            string[] keynames = GetValueNamesInDirectory(directory);
+            if (keynames == null)
+                return null;
+            int minDiff = int.MaxValue;
+            string bestKey = null;
+            foreach (string key in keynames)
+            {
+                if (key.Equals(searchParameter))
+                {
+                    bestKey = key;
+                    break;
+                }
+                else
+                {
+                    int diff = Math.Abs(key.CompareTo(searchParameter));
+                    if (diff < minDiff)
+                    {
+                        minDiff = diff;
+                        bestKey = key;
+                    }
+                }
+            }
+            return bestKey;
+        }
+
+        public static void RemoveValue(string directory, string valueName)
+        {
+            Registry.CurrentUser.OpenSubKey(directory, true).DeleteSubKey(valueName);
+        }
+    }
+}
