@@ -17,10 +17,10 @@ namespace IconDeveloper.Tests
             string path = "Software\\IconDeveloperTests\\" + Guid.NewGuid().ToString("N");
             string key = "HKEY_CURRENT_USER\\" + path;
             RegistryHelper.SetRegistryKeyValue(key, "Alpha", "one");
-            RegistryHelper.SetRegistryKeyValue(key + "\\Beta", "", "x");
+            RegistryHelper.SetRegistryKeyValue(key + "\\beta", "", "x");
             Assert.Equal("one", RegistryHelper.GetRegistryKeyValue(key, "Alpha", null));
             Assert.Equal("default", RegistryHelper.GetRegistryKeyValue(key, "Missing", "default"));
-            Assert.Equal("Beta", RegistryHelper.FindRegistryKey(path, "Beta"));
+            Assert.Equal("beta", RegistryHelper.FindRegistryKey(path, "beta"));
             Assert.Equal("Alpha", RegistryHelper.FindValueName(path, "Alpha"));
             Assert.Null(RegistryHelper.FindRegistryKey(path + "\\Nothing", "Beta"));
             Registry.CurrentUser.DeleteSubKeyTree(path);
