@@ -117,7 +117,7 @@ namespace IconDeveloper
 
         public static void RemoveValue(string directory, string valueName)
         {
-            Registry.CurrentUser.OpenSubKey(directory, true).DeleteSubKey(valueName);
+            Registry.CurrentUser.OpenSubKey(directory, true).DeleteValue(valueName);
         }
     }
 }
