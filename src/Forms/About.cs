@@ -14,7 +14,7 @@ namespace IconDeveloper.Forms
         {
             Label text = new Label();
             text.Text = String.Format("{0}\r\nVersion {1}\r\n\r\nAn editor for icons and icon libraries.",
-                Resources.IconDeveloper, Application.ProductVersion);
+                Resources.IconDeveloper, typeof(About).Assembly.GetName().Version);
             text.SetBounds(12, 12, 276, 70);
 
             Button ok = new Button();
@@ -28,7 +28,7 @@ namespace IconDeveloper.Forms
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.CenterParent;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.AcceptButton = ok;
             this.CancelButton = ok;
             this.Controls.AddRange(new Control[] { text, ok });
