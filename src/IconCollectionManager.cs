@@ -330,11 +330,11 @@ namespace IconDeveloper
                 // with a .bmp extension, whatever extension was supplied.
                 if (filename.ToLower().EndsWith(".png"))
                 {
-                    _collection[iconIndex][index].Transparent.Save(Path.GetDirectoryName(filename) + "\\" + Path.GetFileNameWithoutExtension(filename) + appendage + ".png", ImageFormat.Png);
+                    _collection[iconIndex][index].Transparent.Save(Path.GetDirectoryName(filename) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(filename) + appendage + ".png", ImageFormat.Png);
                 }
                 else
                 {
-                    _collection[iconIndex][index].Transparent.Save(Path.GetDirectoryName(filename) + "\\" + Path.GetFileNameWithoutExtension(filename) + appendage + ".bmp", ImageFormat.Bmp);
+                    _collection[iconIndex][index].Transparent.Save(Path.GetDirectoryName(filename) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(filename) + appendage + ".bmp", ImageFormat.Bmp);
                 }
             }
         }
