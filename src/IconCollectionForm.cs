@@ -131,9 +131,9 @@ namespace IconDeveloper
             
             if (fileName != null)
             {
-                // The first open form is taken to be the MainForm. If it is not, mf is null and
-                // the progress calls throw.
-                MainForm mf = Application.OpenForms[0] as MainForm;
+                // The parent passed in is the MainForm; Application.OpenForms is still empty while
+                // MainForm's constructor opens a file from the command line.
+                MainForm mf = frm as MainForm;
                 mf.InitializeProgressBar();
 
                 try
