@@ -1,0 +1,96 @@
+using System;
+using System.Drawing;
+using System.Drawing.IconLib;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using IconDeveloper;
+using Xunit;
+
+namespace IconDeveloper.Tests
+{
+    /// <summary>
+    /// The registered-only screens, each created directly as its caller in the registered program would.
+    /// </summary>
+    [Collection("Forms")]
+    public class RegisteredScreensTests
+    {
+        static readonly Color Fill = Color.FromArgb(255, 40, 80, 160);
+
+        static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        static void Pump(Func<bool> done, int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        static Bitmap Solid(int size, Color color)
+        {
+            Bitmap bmp = new Bitmap(size, size, PixelFormat.Format32bppArgb);
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                g.Clear(color);
+            }
+            bmp.SetPixel(0, 0, Color.Transparent);
+            return bmp;
+        }
+
+        [Fact]
+        public void ShowProgressStepsToItsMaximumAndThenCloses()
+        {
+            ShowProgressForm progress = new ShowProgressForm();
+            progress.ProgressBarMaximum = 3;
+            progress.ProgressBarStep = 1;
+            progress.Show();
+            for (int i = 0; i < 3; i++)
+            {
+                progress.PerformStep();
+            }
+            Assert.Equal(3, progress.ProgressBarValue);
+            Pump(() => progress.IsDisposed, 3000);
+            Assert.True(progress.IsDisposed);
+        }
+
+        [Fact]
+        public void AlphaAdjustmentKeysOutTheChosenColour()
+        {
+            Bitmap source = new Bitmap(8, 8, PixelFormat.Format32bppArgb);
+            using (Graphics g = Graphics.FromImage(source))
+            {
+                g.Clear(Color.White);
+            }
+            source.SetPixel(1, 1, Color.FromArgb(230, 230, 230));
+            // Blue: libgdiplus keys a colour range on its red channel alone, GDI+ on every channel.
+            source.SetPixel(4, 4, Color.Blue);
+            using (AlphaAdjustmentForm form = new AlphaAdjustmentForm())
+            {
+                form.SourceImage = source;
+                form.Show();
+                ComboBox color = Find<ComboBox>(form, "cmbColor");
+
+                color.SelectedIndex = 2; // White
+                Bitmap adjusted = (Bitmap)form.AdjustedImage;
+                Assert.Equal(0, adjusted.GetPixel(0, 0).A);
+                Assert.Equal(255, adjusted.GetPixel(1, 1).A);
+                Assert.Equal(Color.Blue.ToArgb(), adjusted.GetPixel(4, 4).ToArgb());
+
+                // The upper-left pixel with a range also keys out the colours near it.
+                color.SelectedIndex = 3;
+                Find<TrackBar>(form, "transparencyRange").Value = 10;
+                adjusted = (Bitmap)form.AdjustedImage;
+                Assert.Equal(0, adjusted.GetPixel(1, 1).A);
+                Assert.Equal(Color.Blue.ToArgb(), adjusted.GetPixel(4, 4).ToArgb());
+            }
+        }
+    }
+}
