@@ -45,6 +45,63 @@ namespace IconDeveloper.Tests
             return bmp;
         }
 
+        static string WriteIcon(string dir, string name, params int[] sizes)
+        {
+            MultiIcon multi = new MultiIcon();
+            SingleIcon icon = multi.Add(name);
+            foreach (int size in sizes)
+            {
+                icon.Add(Solid(size, Fill));
+            }
+            string path = Path.Combine(dir, name + ".ico");
+            multi.Save(path, MultiIconFormat.ICO);
+            return path;
+        }
+
+        [Fact]
+        public void BatchImageExportListsImagesAndExportsTheCheckedOnes()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "batchexport" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string a = WriteIcon(dir, "a", 16, 32);
+                string b = WriteIcon(dir, "b", 48);
+                BatchImageExportForm form = new BatchImageExportForm(new[] { a, b });
+                form.Show();
+                ListView list = Find<ListView>(form, "lstImages");
+                CheckBox all = Find<CheckBox>(form, "chkAll");
+                Button ok = Find<Button>(form, "btnOk");
+                string allText = all.Text;
+                Assert.Equal(3, list.Items.Count);
+
+                // "All" checks every image, and a second click unchecks them and restores its text.
+                all.Checked = true;
+                Assert.Equal(3, list.CheckedItems.Count);
+                Assert.True(ok.Enabled);
+                Assert.NotEqual(allText, all.Text);
+                all.Checked = false;
+                Assert.Empty(list.CheckedItems);
+                Assert.False(ok.Enabled);
+                Assert.Equal(allText, all.Text);
+
+                // The size filter checks the images of that size only.
+                Find<CheckBox>(form, "chkSize").Checked = true;
+                Find<NumericUpDown>(form, "upDownSize").Value = 32;
+                Assert.Single(list.CheckedItems);
+
+                ok.PerformClick();
+                var exported = form.ImagesToExport.Single();
+                Assert.Equal(new Size(32, 32), exported.Key.Size);
+                Assert.Equal(Fill.ToArgb(), ((Bitmap)exported.Key).GetPixel(16, 16).ToArgb());
+                Assert.Equal(a, exported.Value);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
         [Fact]
         public void ShowProgressStepsToItsMaximumAndThenCloses()
         {
