@@ -966,6 +966,7 @@ namespace IconDeveloper
 
 		public void Apply()
 		{
+			OnApplyClick(this, EventArgs.Empty);
 		}
 
 		/// <summary>
@@ -1161,6 +1162,8 @@ namespace IconDeveloper
 			_adjustedImage = this._baseImage.Clone() as Image;
 
 			AdjustImage(_adjustedImage as Bitmap, this._editingResult);
+			applyButton.Enabled = true;
+			Dirty = true;
 			previewPanel.Invalidate();
 			if(PropertyChanged != null)
 			{
