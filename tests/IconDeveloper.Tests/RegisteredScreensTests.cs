@@ -118,6 +118,65 @@ namespace IconDeveloper.Tests
             Assert.True(progress.IsDisposed);
         }
 
+        static IconCollectionManager TwoIcons()
+        {
+            IconCollectionManager manager = new IconCollectionManager();
+            for (int i = 0; i < 2; i++)
+            {
+                manager.Add("icon" + i);
+                manager.Add(i, Solid(32, Fill), Color.Transparent);
+                manager.Add(i, Solid(16, Fill), Color.Transparent);
+            }
+            return manager;
+        }
+
+        static int RedOf(IconCollectionManager manager, int icon)
+        {
+            IconImage image = manager.GetIconAtIndex(icon).Single(ii => ii.Size.Width == 16);
+            return image.Transparent.GetPixel(8, 8).R;
+        }
+
+        /// <summary>Moves the editor's red slider as a user drags it, waits for the preview, and applies.</summary>
+        static void RaiseRedAndApply(Form form)
+        {
+            ImageColorEditor editor = Find<ImageColorEditor>(form, "imageColorEditor");
+            bool adjusted = false;
+            editor.PropertyChanged += (s, e) => adjusted |= e.PropertyName == "ImageEditingResult";
+            TrackBar red = Find<TrackBar>(editor, "redTrackBar");
+            red.Value = 100;
+            typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(red, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+            Pump(() => adjusted, 3000);
+            Assert.True(adjusted);
+            Assert.True(editor.Dirty);
+            editor.Apply();
+        }
+
+        [Fact]
+        public void BatchRecolorizationRecoloursTheIconsOfItsManager()
+        {
+            // Individual: only the icon shown is rebuilt, at its formats.
+            IconCollectionManager manager = TwoIcons();
+            using (Form form = new BatchRecolorizationForm(manager, BatchRecolorizationForm.BatchRecolorizationMode.Individual))
+            {
+                form.Show();
+                RaiseRedAndApply(form);
+            }
+            Assert.Equal(new[] { 32, 16 }, manager.GetIconAtIndex(0).Select(ii => ii.Size.Width).OrderByDescending(w => w));
+            Assert.InRange(RedOf(manager, 0), 136, 144);
+            Assert.Equal(40, RedOf(manager, 1));
+
+            // Collection: one adjustment recolours every icon.
+            manager = TwoIcons();
+            using (Form form = new BatchRecolorizationForm(manager, BatchRecolorizationForm.BatchRecolorizationMode.Collection))
+            {
+                form.Show();
+                RaiseRedAndApply(form);
+            }
+            Assert.InRange(RedOf(manager, 0), 136, 144);
+            Assert.InRange(RedOf(manager, 1), 136, 144);
+        }
+
         [Fact]
         public void AlphaAdjustmentKeysOutTheChosenColour()
         {
