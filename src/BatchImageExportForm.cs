@@ -279,6 +279,7 @@ namespace IconDeveloper
                     
                     // Add to image dictionary
                     _imageDictionary.Add(item.Index, image.Transparent);
+                    item.Tag = image.PixelFormat;
 
                     // Add file to file dictionary
                     _fileDictionary.Add(item.Index, fileAssociationDict[icon]);
@@ -350,7 +351,7 @@ namespace IconDeveloper
                     // throws.
                     bool check = chkBitDepth.Checked && 
                                  (decimal)int.Parse(IconCollectionManager.GetFriendlyBitDepth(
-                                 image.PixelFormat, false)) == upDownBitDepth.Value;
+                                 (System.Drawing.Imaging.PixelFormat)i.Tag, false)) == upDownBitDepth.Value;
 
                     // Size alone matches if either side equals the value, so 32 matches a 32x32
                     // image. With both filters on, an item must match both.

@@ -51,7 +51,9 @@ namespace IconDeveloper.Tests
             SingleIcon icon = multi.Add(name);
             foreach (int size in sizes)
             {
-                icon.Add(Solid(size, Fill));
+                // A negative size stands for an 8-bit image.
+                Bitmap bmp = Solid(Math.Abs(size), Fill);
+                icon.Add(size > 0 ? bmp : new System.Drawing.IconLib.ColorProcessing.EuclideanQuantizer().Convert(bmp, PixelFormat.Format8bppIndexed));
             }
             string path = Path.Combine(dir, name + ".ico");
             multi.Save(path, MultiIconFormat.ICO);
@@ -66,7 +68,7 @@ namespace IconDeveloper.Tests
             try
             {
                 string a = WriteIcon(dir, "a", 16, 32);
-                string b = WriteIcon(dir, "b", 48);
+                string b = WriteIcon(dir, "b", -48);
                 BatchImageExportForm form = new BatchImageExportForm(new[] { a, b });
                 form.Show();
                 ListView list = Find<ListView>(form, "lstImages");
@@ -85,7 +87,12 @@ namespace IconDeveloper.Tests
                 Assert.False(ok.Enabled);
                 Assert.Equal(allText, all.Text);
 
-                // The size filter checks the images of that size only.
+                // Each filter checks the images of that bit depth or size only.
+                CheckBox depth = Find<CheckBox>(form, "chkBitDepth");
+                depth.Checked = true;
+                Find<NumericUpDown>(form, "upDownBitDepth").Value = 8;
+                Assert.Contains("48", ((ListViewItem)Assert.Single(list.CheckedItems)).Text);
+                depth.Checked = false;
                 Find<CheckBox>(form, "chkSize").Checked = true;
                 Find<NumericUpDown>(form, "upDownSize").Value = 32;
                 Assert.Single(list.CheckedItems);
