@@ -162,16 +162,25 @@ namespace IconDeveloper.Tests
         [Fact]
         public void BatchRecolorizationRecoloursTheIconsOfItsManager()
         {
-            // Individual: only the icon shown is rebuilt, at its formats.
+            // Individual: only the icon shown is rebuilt, at its formats; Next goes on to the next icon.
             IconCollectionManager manager = TwoIcons();
             using (Form form = new BatchRecolorizationForm(manager, BatchRecolorizationForm.BatchRecolorizationMode.Individual))
             {
                 form.Show();
                 RaiseRedAndApply(form);
+                Assert.Equal(new[] { 32, 16 }, manager.GetIconAtIndex(0).Select(ii => ii.Size.Width).OrderByDescending(w => w));
+                Assert.InRange(RedOf(manager, 0), 136, 144);
+                Assert.Equal(40, RedOf(manager, 1));
+
+                Button next = Find<Button>(form, "nextButton");
+                string nextText = next.Text;
+                next.PerformClick();
+                Assert.NotEqual(nextText, next.Text);
+                RaiseRedAndApply(form);
+                Assert.InRange(RedOf(manager, 1), 136, 144);
+                Find<Button>(form, "backButton").PerformClick();
+                Assert.Equal(nextText, next.Text);
             }
-            Assert.Equal(new[] { 32, 16 }, manager.GetIconAtIndex(0).Select(ii => ii.Size.Width).OrderByDescending(w => w));
-            Assert.InRange(RedOf(manager, 0), 136, 144);
-            Assert.Equal(40, RedOf(manager, 1));
 
             // Collection: one adjustment recolours every icon.
             manager = TwoIcons();
