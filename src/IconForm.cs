@@ -48,6 +48,15 @@ namespace IconDeveloper
             // The Edit split button starts with no drop-down entries. Editor entries are expected
             // to be added elsewhere and routed to OnEditWithItemClick.
             this.btnEdit.DropDownItems.Clear();
+            // Each opening lists the shell verbs and the editors set in Preferences (Tag = editor name).
+            this.btnEdit.DropDownOpening += delegate
+            {
+                this.btnEdit.DropDownItems.Clear();
+                this.btnEdit.DropDownItems.Add(Resources.ShellEditText, null, OnEditWithItemClick);
+                this.btnEdit.DropDownItems.Add(Resources.ShellOpenText, null, OnEditWithItemClick);
+                foreach (string editorName in ApplicationState.State.GetImageEditorNames())
+                    this.btnEdit.DropDownItems.Add(editorName, null, OnEditWithItemClick).Tag = editorName;
+            };
             openIconDialog.Filter = IconDeveloper.Properties.Resources.PngFileFilter;
             saveImageDialog.Filter = IconDeveloper.Properties.Resources.PngFileFilter;
             // A stored location equal to the default package location is a marker, not a real
@@ -1414,6 +1423,7 @@ namespace IconDeveloper
             _editedFile = GetTempBitmap(_iconImageInEditIndex);
             FileSystemWatcher watchTempFile = new FileSystemWatcher(Path.GetDirectoryName(_editedFile), Path.GetFileName(_editedFile));
             watchTempFile.NotifyFilter = NotifyFilters.LastWrite | NotifyFilters.Attributes | NotifyFilters.Size | NotifyFilters.LastAccess;
+            watchTempFile.SynchronizingObject = this;
             watchTempFile.Changed += new FileSystemEventHandler(OnFileChanged);
             watchTempFile.EnableRaisingEvents = true;
         }
