@@ -691,7 +691,7 @@ namespace IconDeveloper
                 this._iconManager.RemoveIconImageAt(0, currentIndex);
             }
             UpdateImages();
-            if (this.lstFormats.Items.Count > 0)
+            if (this.lstFormats.Items.Count > 0 && indices.Length > 0)
             {
                 int newSelectedIndex = 0;
                 // After the reverse, the last element is the smallest removed index.
