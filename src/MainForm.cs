@@ -1095,6 +1095,8 @@ namespace IconDeveloper
                 // childToActivate. Despite its name, this value is 1 when index is 0.
                 IntPtr alwaysZero = new IntPtr(index == 0 ? 1 : 0);
                 SendMessage(mdiClient.Handle, WM_MDINEXT, nextControl.Handle, alwaysZero);
+                // Where the message has no MDI effect (Mono), the child is activated directly.
+                childToActivate.Activate();
             }
         }
 

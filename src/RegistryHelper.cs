@@ -117,7 +117,9 @@ namespace IconDeveloper
 
         public static void RemoveValue(string directory, string valueName)
         {
-            Registry.CurrentUser.OpenSubKey(directory, true).DeleteValue(valueName);
+            // Trimmed: Mono keeps a key opened with a trailing separator apart from the one
+            // Registry.SetValue writes, and the deletion would be lost.
+            Registry.CurrentUser.OpenSubKey(directory.TrimEnd('\\'), true).DeleteValue(valueName);
         }
     }
 }
