@@ -1,0 +1,231 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.IconLib;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using IconDeveloper.Properties;
+using Xunit;
+
+namespace IconDeveloper.Tests
+{
+    /// <summary>
+    /// The icon window's jobs and icon generation, each through an IconForm that MainForm opens.
+    /// Modal dialogs are answered by a timer: a message box is recorded by its caption, any other
+    /// dialog by its type, and `answer` decides (a file dialog gets a path typed in and Save/Open).
+    /// </summary>
+    [Collection("Forms")]
+    public class IconFormTests : IDisposable
+    {
+        readonly string dir = Path.Combine(Path.GetTempPath(), "iconform" + Guid.NewGuid().ToString("N"));
+        readonly List<string> seen = new List<string>();
+        readonly Timer timer = new Timer { Interval = 50 };
+        readonly HashSet<Form> answered = new HashSet<Form>();
+        Func<string, Form, DialogResult> answer = (name, f) => DialogResult.Yes;
+        MainForm main;
+
+        public IconFormTests()
+        {
+            Directory.CreateDirectory(dir);
+            ApplicationState.State.ShowSplashScreenOnStartup = false;
+            ApplicationState.State.CheckFileAssociationsAtStartup = false;
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    if (f.Modal && f.Visible && answered.Add(f))
+                    {
+                        string name = f.GetType().Name == "MessageBoxForm" ? f.Text : f.GetType().Name;
+                        seen.Add(name);
+                        DialogResult result = name == "TrialVersionSplashScreenForm" ? DialogResult.OK : answer(name, f);
+                        if (result != DialogResult.None)
+                            f.DialogResult = result;
+                        // Mono shows a file dialog's same form again the next time.
+                        f.VisibleChanged += delegate { if (!f.Visible) answered.Remove(f); };
+                    }
+                }
+            };
+            timer.Start();
+            main = new MainForm(new string[0]);
+            main.Show();
+            seen.Clear();
+        }
+
+        public void Dispose()
+        {
+            answer = (name, f) => DialogResult.No;
+            main.Close();
+            timer.Dispose();
+            Directory.Delete(dir, true);
+        }
+
+        static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        static IEnumerable<Control> All(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(All(child)));
+        }
+
+        /// <summary>Types a path into a file dialog and presses its Save or Open button.</summary>
+        static DialogResult Choose(Form dialog, string path)
+        {
+            All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            All(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save" || b.Text.Replace("&", "") == "Open").PerformClick();
+            return DialogResult.None;
+        }
+
+        /// <summary>A red/blue picture with a yellow bar, so recolouring and scaling show.</summary>
+        static Bitmap Picture(int width, int height, PixelFormat format = PixelFormat.Format32bppArgb)
+        {
+            Bitmap bmp = new Bitmap(width, height, format);
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                g.Clear(Color.FromArgb(255, 200, 30, 30));
+                g.FillRectangle(Brushes.Blue, 0, 0, width / 2, height);
+                g.FillRectangle(Brushes.Yellow, 0, height / 3, width, height / 3);
+            }
+            return bmp;
+        }
+
+        string Png(string name, int width, int height)
+        {
+            string path = Path.Combine(dir, name + ".png");
+            Picture(width, height).Save(path, ImageFormat.Png);
+            return path;
+        }
+
+        /// <summary>An .ico with one image per (size, bits) pair, opened as MainForm opens files.</summary>
+        IconForm Open(string name, params int[] sizeAndBits)
+        {
+            MultiIcon multi = new MultiIcon();
+            SingleIcon icon = multi.Add(name);
+            for (int i = 0; i < sizeAndBits.Length; i += 2)
+            {
+                int size = sizeAndBits[i], bits = sizeAndBits[i + 1];
+                Bitmap image = bits == 24 ? Picture(size, size, PixelFormat.Format24bppRgb)
+                    : IconCreator.CreateIconImage(Picture(size, size), IconCollectionManager.GetPixelFormatFromBitDepth(bits), new Size(size, size));
+                icon.Add(image, bits == 32 ? Color.Transparent : Color.Black);
+            }
+            string path = Path.Combine(dir, name + ".ico");
+            multi.Save(path, MultiIconFormat.ICO);
+            main.OpenMRUFile(path);
+            return (IconForm)main.ActiveMdiChild;
+        }
+
+        static string[] Labels(IconForm form)
+        {
+            return Field<ListView>(form, "lstFormats").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+        }
+
+        static string[] Formats(SingleIcon icon)
+        {
+            return icon.Cast<IconImage>().Select(i => i.Size.Width + "x" + i.Size.Height + "@" +
+                IconCollectionManager.GetFriendlyBitDepth(i.PixelFormat, false)).OrderBy(s => s).ToArray();
+        }
+
+        static void Select(IconForm form, params int[] indices)
+        {
+            ListView list = Field<ListView>(form, "lstFormats");
+            list.SelectedIndices.Clear();
+            if (indices.Length > 0)
+                list.Items[indices[0]].Focused = true;
+            foreach (int i in indices)
+                list.Items[i].Selected = true;
+        }
+
+        static string Label(int w, int h, int bits)
+        {
+            return string.Format(Resources.IconFormatFormat, w, h, IconCollectionManager.GetFriendlyBitDepth(
+                IconCollectionManager.GetPixelFormatFromBitDepth(bits), true));
+        }
+
+        [Fact]
+        public void OpenListsEveryImageWithItsLabelAndPreviewsTheChosenOne()
+        {
+            IconForm form = Open("mixed", 48, 32, 32, 8, 16, 4, 32, 24);
+            Assert.Equal(new[] { Label(48, 48, 32), Label(32, 32, 24), Label(32, 32, 8), Label(16, 16, 4) }, Labels(form));
+            ZoomingPictureBox zoom = Field<ZoomingPictureBox>(form, "zoomBox");
+            Assert.Equal(new Size(48, 48), zoom.BaseImage.Size);
+            Select(form, 3);
+            Assert.Equal(new Size(16, 16), zoom.BaseImage.Size);
+        }
+
+        [Fact]
+        public void BlankFormatsComeFromTheMenusAndCustomSizesWithinOneTo1024()
+        {
+            IconForm form = Open("blank", 32, 32);
+            Field<ToolStripMenuItem>(form, "menu96_8").PerformClick();
+            Field<ToolStripMenuItem>(form, "context16_4").PerformClick();
+            Field<ToolStripTextBox>(form, "width32BitContextTextBox").Text = "40";
+            Field<ToolStripTextBox>(form, "height32BitContextTextBox").Text = "20";
+            Field<ToolStripMenuItem>(form, "createIcon32BitContextMenuItem").PerformClick();
+            Assert.Equal(new[] { "16x16@4", "32x32@32", "40x20@32", "96x96@8" }, Formats(form.IconCollectionManager.GetIconAtIndex(0)));
+            // A format already there is no longer offered.
+            Assert.False(Field<ToolStripMenuItem>(form, "menu96_8").Enabled);
+
+            // A size left as its placeholder, or out of range, only warns.
+            Field<ToolStripMenuItem>(form, "createIcon8BitToolStripMenuItem").PerformClick();
+            Field<ToolStripTextBox>(form, "width4BitToolStripTextBox").Text = "1025";
+            Field<ToolStripTextBox>(form, "height4BitToolStripTextBox").Text = "8";
+            Field<ToolStripMenuItem>(form, "createIcon4BitToolStripMenuItem").PerformClick();
+            Assert.Equal(new[] { "Invalid Size", "Invalid Size" }, seen);
+            Assert.Equal(4, Labels(form).Length);
+        }
+
+        [Fact]
+        public void RemoveTakesTheSelectedFormatsAfterConfirmingSeveral()
+        {
+            IconForm form = Open("remove", 48, 32, 32, 32, 16, 32, 16, 8);
+            ToolStripButton remove = Field<ToolStripButton>(form, "btnRemove");
+
+            // Nothing selected: nothing goes.
+            Select(form);
+            remove.PerformClick();
+            Assert.Equal(4, Labels(form).Length);
+
+            // Several ask first; No keeps them.
+            answer = (name, f) => DialogResult.No;
+            Select(form, 1, 2);
+            remove.PerformClick();
+            Assert.Equal(new[] { Resources.RemoveConfirmation }, seen);
+            Assert.Equal(4, Labels(form).Length);
+            answer = (name, f) => DialogResult.Yes;
+            Select(form, 1, 2);
+            remove.PerformClick();
+            Assert.Equal(new[] { Label(48, 48, 32), Label(16, 16, 8) }, Labels(form));
+            // The format before the gap is selected.
+            Assert.Equal(new[] { 0 }, Field<ListView>(form, "lstFormats").SelectedIndices.Cast<int>());
+
+            // One alone asks nothing; the last one cannot be removed.
+            Select(form, 1);
+            remove.PerformClick();
+            Assert.Equal(new[] { Label(48, 48, 32) }, Labels(form));
+            Assert.False(remove.Enabled);
+        }
+
+        [Fact]
+        public void ExportWritesOnePngOrOnePerSelectedFormat()
+        {
+            IconForm form = Open("export", 48, 32, 16, 4);
+            answer = (name, f) => Choose(f, Path.Combine(dir, "one.png"));
+            Select(form, 0);
+            Field<ToolStripButton>(form, "btnExport").PerformClick();
+            using (Image one = Image.FromFile(Path.Combine(dir, "one.png")))
+                Assert.Equal(new Size(48, 48), one.Size);
+
+            answer = (name, f) => Choose(f, Path.Combine(dir, "all.png"));
+            Select(form, 0, 1);
+            Field<ContextMenuStrip>(form, "formatContextMenu").Show(form, Point.Empty);
+            Field<ToolStripMenuItem>(form, "exportToolStripMenuItem").PerformClick();
+            Assert.Equal(new[] { "all" + string.Format(Resources.MultipleImageExportFileAppendageFormatText, 16, 4) + ".png",
+                "all" + string.Format(Resources.MultipleImageExportFileAppendageFormatText, 48, 32) + ".png" },
+                Directory.GetFiles(dir, "all*").Select(Path.GetFileName).OrderBy(n => n));
+        }
+    }
+}
