@@ -22,7 +22,9 @@ namespace IconDeveloper.Tests
     {
         readonly string dir = Path.Combine(Path.GetTempPath(), "iconform" + Guid.NewGuid().ToString("N"));
         readonly List<string> seen = new List<string>();
-        readonly Timer timer = new Timer { Interval = 50 };
+        // Mono does not tick a timer again while its own Tick runs: the second one answers the
+        // message boxes that an answer (such as the generation form's OK) opens.
+        readonly Timer timer = new Timer { Interval = 50 }, inner = new Timer { Interval = 70 };
         readonly HashSet<Form> answered = new HashSet<Form>();
         Func<string, Form, DialogResult> answer = (name, f) => DialogResult.Yes;
         MainForm main;
@@ -32,7 +34,7 @@ namespace IconDeveloper.Tests
             Directory.CreateDirectory(dir);
             ApplicationState.State.ShowSplashScreenOnStartup = false;
             ApplicationState.State.CheckFileAssociationsAtStartup = false;
-            timer.Tick += delegate
+            EventHandler tick = delegate
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
                 {
@@ -48,7 +50,10 @@ namespace IconDeveloper.Tests
                     }
                 }
             };
+            timer.Tick += tick;
+            inner.Tick += tick;
             timer.Start();
+            inner.Start();
             main = new MainForm(new string[0]);
             main.Show();
             seen.Clear();
@@ -59,6 +64,7 @@ namespace IconDeveloper.Tests
             answer = (name, f) => DialogResult.No;
             main.Close();
             timer.Dispose();
+            inner.Dispose();
             Directory.Delete(dir, true);
         }
 
@@ -226,6 +232,171 @@ namespace IconDeveloper.Tests
             Assert.Equal(new[] { "all" + string.Format(Resources.MultipleImageExportFileAppendageFormatText, 16, 4) + ".png",
                 "all" + string.Format(Resources.MultipleImageExportFileAppendageFormatText, 48, 32) + ".png" },
                 Directory.GetFiles(dir, "all*").Select(Path.GetFileName).OrderBy(n => n));
+        }
+        /// <summary>Ticks the generation form's boxes (after clearing them) and presses OK.</summary>
+        static DialogResult Generate(Form generation, string name, params string[] boxes)
+        {
+            if (name != null)
+                Field<TextBox>(generation, "txtIconName").Text = name;
+            Field<CheckBox>(generation, "chkVista").Checked = false;
+            foreach (string box in boxes)
+                Field<CheckBox>(generation, box).Checked = true;
+            Field<Button>(generation, "btnOk").PerformClick();
+            return DialogResult.None;
+        }
+
+        [Fact]
+        public void GenerateFromAPngFileAddsTheChosenAndCustomFormatsToThisIcon()
+        {
+            IconForm form = Open("gen", 32, 32);
+            string png = Png("wide", 64, 48);
+            answer = (name, f) =>
+            {
+                if (name == "DialogForm")
+                    return Choose(f, png);
+                // A format the icon has is not offered again.
+                Assert.False(Field<CheckBox>(f, "chk32_32").Enabled);
+                Field<NumericUpDown>(f, "upDownWidth").Value = 40;
+                Field<NumericUpDown>(f, "upDownHeight").Value = 20;
+                Field<CheckBox>(f, "chkCustom8").Checked = true;
+                Field<Button>(f, "buttonAdd").PerformClick();
+                return Generate(f, null, "chk96_32", "chk16_4");
+            };
+            Field<ToolStripMenuItem>(form, "browseForFileToolStripMenuItem").PerformClick();
+            Assert.Equal(new[] { "DialogForm", "IconGenerationForm" }, seen);
+            Assert.Equal(new[] { "16x16@4", "32x32@32", "40x20@8", "96x96@32" }, Formats(form.IconCollectionManager.GetIconAtIndex(0)));
+        }
+
+        [Fact]
+        public void NewIconFromAnImageFileNeedsANameAndAFormatAndOpensItsOwnWindow()
+        {
+            string png = Png("wide", 64, 48);
+            answer = (name, f) =>
+            {
+                if (name == "DialogForm")
+                    return Choose(f, png);
+                if (name != "IconGenerationForm")
+                    return DialogResult.OK;
+                // First no name, then no format: each only warns and leaves the form open.
+                Generate(f, "");
+                Generate(f, "sun");
+                // Keep aspect ratio off: the wide picture fills the square.
+                Field<CheckBox>(f, "chkAspectRatio").Checked = false;
+                return Generate(f, "sun", "chk32_32", "chk48_8");
+            };
+            Field<ToolStripMenuItem>(main, "newIconsFromImageMenuItem").PerformClick();
+            Assert.Equal(new[] { "DialogForm", "IconGenerationForm", Resources.IconNameMissing, Resources.NoFormatsSelected }, seen);
+            IconForm form = Assert.IsType<IconForm>(main.MdiChildren.Single());
+            Assert.Equal("sun", form.IconCollectionName);
+            SingleIcon icon = form.IconCollectionManager.GetIconAtIndex(0);
+            Assert.Equal(new[] { "32x32@32", "48x48@8" }, Formats(icon));
+            Assert.InRange(icon.Cast<IconImage>().First(i => i.Size.Width == 32).Transparent.GetPixel(16, 1).A, 200, 255);
+        }
+
+        [Fact]
+        public void FromTheClipboardAddsTheCopiedIconFilesAndTheSelectedImageSeedsGeneration()
+        {
+            Open("copied", 32, 4);
+            IconForm form = Open("more", 48, 32, 16, 8);
+            // Mono's clipboard holds no images, so the copied-files branch is the one that runs here.
+            Clipboard.SetFileDropList(new System.Collections.Specialized.StringCollection { Path.Combine(dir, "copied.ico") });
+            Field<ToolStripMenuItem>(form, "fromClipboardToolStripMenuItem").PerformClick();
+            Assert.Equal(new[] { "16x16@8", "32x32@4", "48x48@32" }, Formats(form.IconCollectionManager.GetIconAtIndex(0)));
+
+            // The selected (focused) image seeds the form.
+            Select(form, Array.IndexOf(Labels(form), Label(16, 16, 8)));
+            Size source = Size.Empty;
+            answer = (name, f) =>
+            {
+                source = Field<Image>(f, "sourceImage").Size;
+                return Generate(f, null, "chk96_8");
+            };
+            Field<ToolStripSplitButton>(form, "btnAdd").PerformButtonClick();
+            Assert.Equal(new Size(16, 16), source);
+            Assert.Equal(new[] { "16x16@8", "32x32@4", "48x48@32", "96x96@8" }, Formats(form.IconCollectionManager.GetIconAtIndex(0)));
+        }
+
+        [Fact]
+        public void RecolourRebuildsEveryFormatFromTheAdjustedImageAndSaveAsksToApplyFirst()
+        {
+            IconForm form = Open("colour", 48, 32, 32, 8, 16, 4);
+            string[] before = Formats(form.IconCollectionManager.GetIconAtIndex(0));
+            ImageColorEditor editor = Field<ImageColorEditor>(form, "hueShifter");
+            Field<ToolStripMenuItem>(form, "recolorIconToolStripMenuItem").PerformClick();
+            for (int i = 0; i < 20; i++)
+                Application.DoEvents();
+            // The user drags saturation to the left and lets go.
+            Field<TrackBar>(editor, "saturationTrackBar").Value = Field<TrackBar>(editor, "saturationTrackBar").Minimum;
+            typeof(ImageColorEditor).GetMethod("OnColorShiftControlMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(editor, new object[] { editor, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!editor.Dirty && DateTime.Now < end)
+                Application.DoEvents();
+            Assert.True(editor.Dirty);
+
+            // Saving with the change unapplied asks; Yes applies it, then saves.
+            answer = (name, f) => DialogResult.Yes;
+            Field<ToolStripButton>(form, "btnSave").PerformClick();
+            Assert.Equal(new[] { Resources.UnappliedColoringChanges }, seen);
+            MultiIcon saved = new MultiIcon();
+            saved.Load(Path.Combine(dir, "colour.ico"));
+            foreach (SingleIcon icon in new[] { form.IconCollectionManager.GetIconAtIndex(0), saved[0] })
+            {
+                Assert.Equal(before, Formats(icon));
+                foreach (IconImage image in icon)
+                    using (Bitmap expected = IconCreator.CreateIconImage(editor.BaseImage, image.PixelFormat, image.Size))
+                        Assert.Equal(Color.FromArgb(expected.GetPixel(8, 8).ToArgb()), image.Transparent.GetPixel(8, 8));
+            }
+        }
+
+        [Fact]
+        public void SaveAsWritesTheIconThatOpensAgainWithTheSameImages()
+        {
+            IconForm form = Open("first", 48, 32, 32, 8, 16, 4);
+            form.NewIconFormat(24, 24, 32);
+            string path = Path.Combine(dir, "second.ico");
+            answer = (name, f) => Choose(f, path);
+            Field<ToolStripMenuItem>(main, "saveAsToolStripMenuItem").PerformClick();
+            Assert.True(form.Saved);
+            Assert.Equal("second", form.IconCollectionName);
+            string[] formats = Formats(form.IconCollectionManager.GetIconAtIndex(0));
+            form.Close();
+            main.OpenMRUFile(path);
+            Assert.Equal(formats, Formats(((IconForm)main.ActiveMdiChild).IconCollectionManager.GetIconAtIndex(0)));
+        }
+
+        [Fact]
+        public void EditWithAnEditorFromPreferencesReloadsTheChangedImage()
+        {
+            IconForm form = Open("edit", 48, 32, 16, 4);
+            string edited = Png("edited", 24, 24), editor = Path.Combine(dir, "editor.sh");
+            File.WriteAllText(editor, "#!/bin/sh\ncp '" + edited + "' \"$1\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + editor).WaitForExit();
+            ApplicationState.State.UpdateImageEditorDictionary(new Dictionary<string, string> { { "Copier", editor } });
+            try
+            {
+                ToolStripSplitButton edit = Field<ToolStripSplitButton>(form, "btnEdit");
+                edit.ShowDropDown();
+                Assert.Equal(new[] { Resources.ShellEditText, Resources.ShellOpenText, "Copier" },
+                    edit.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+                edit.HideDropDown();
+
+                // Nothing selected: the user is asked to select an image.
+                Select(form);
+                edit.DropDownItems[2].PerformClick();
+                Assert.Equal(new[] { Resources.SelectImage }, seen);
+
+                Select(form, 1);
+                edit.DropDownItems[2].PerformClick();
+                DateTime end = DateTime.Now.AddSeconds(15);
+                while (!Labels(form).Contains(Label(24, 24, 32)) && DateTime.Now < end)
+                    Application.DoEvents();
+                Assert.Equal(new[] { "24x24@32", "48x48@32" }, Formats(form.IconCollectionManager.GetIconAtIndex(0)));
+            }
+            finally
+            {
+                ApplicationState.State.UpdateImageEditorDictionary(new Dictionary<string, string>());
+            }
         }
     }
 }
