@@ -1,13 +1,16 @@
 /* Stand-in for advapi32.dll (Windows) under Mono: the LSA private-data calls that
  * TrialExpirationManager makes (LsaOpenPolicy, LsaRetrievePrivateData, LsaStorePrivateData,
  * LsaFreeMemory, LsaClose). Each private-data key is kept as one file of this machine,
- * $HOME/.local/share/lsa-private-data/<key name>, holding the data bytes as stored. */
+ * ~/.local/share/lsa-private-data/<key name>, holding the data bytes as stored. The home
+ * folder is the user's account entry (HOME only without one), so no variable moves the data. */
 #include <errno.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <pwd.h>
 #include <sys/stat.h>
+#include <unistd.h>
 
 #define STATUS_SUCCESS 0x00000000u
 #define STATUS_INVALID_PARAMETER 0xc000000du
@@ -27,7 +30,8 @@ typedef struct { uint32_t access; } POLICY;
  * UTF-16 unit written as _XXXX. Creates the folder when create is set. */
 static int key_path(const LSA_UNICODE_STRING *key, char *path, size_t size, int create)
 {
-	const char *home = getenv("HOME");
+	struct passwd *account = getpwuid(getuid());
+	const char *home = account && account->pw_dir && *account->pw_dir ? account->pw_dir : getenv("HOME");
 	size_t n;
 	int i;
 	if (!key || !key->Buffer || !key->Length || !home || !*home)

@@ -11,7 +11,7 @@ namespace IconDeveloper.Tests
     public class NativeStandInTests
     {
         // Where the advapi32 stand-in (stubs/native/advapi32.c) keeps the trial's private data.
-        static readonly string TrialFile = Path.Combine(Environment.GetEnvironmentVariable("HOME"),
+        static readonly string TrialFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile),
             ".local/share/lsa-private-data/${8D3B4F26-D476-4ac8-9313-03D7BDD5C180}");
 
         static void StoreStartDate(DateTime start)
