@@ -319,7 +319,8 @@ namespace IconDeveloper.Tests
         [Fact]
         public void RecolourRebuildsEveryFormatFromTheAdjustedImageAndSaveAsksToApplyFirst()
         {
-            IconForm form = Open("colour", 48, 32, 32, 8, 16, 4);
+            // The 24-bit image is rebuilt through ImageConverter.Quantize (the gdi32/user32 stand-ins).
+            IconForm form = Open("colour", 48, 32, 32, 24, 32, 8, 16, 4);
             string[] before = Formats(form.IconCollectionManager.GetIconAtIndex(0));
             ImageColorEditor editor = Field<ImageColorEditor>(form, "hueShifter");
             Field<ToolStripMenuItem>(form, "recolorIconToolStripMenuItem").PerformClick();
