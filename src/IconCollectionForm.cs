@@ -43,6 +43,15 @@ namespace IconDeveloper
             this.MdiParent = frm;
 
             editToolStripSplitButton.DropDownItems.Clear();
+            // Each opening lists the shell verbs and the editors set in Preferences (Tag = editor name).
+            editToolStripSplitButton.DropDownOpening += delegate
+            {
+                editToolStripSplitButton.DropDownItems.Clear();
+                editToolStripSplitButton.DropDownItems.Add(Resources.ShellEditText, null, OnEditWithItemClick);
+                editToolStripSplitButton.DropDownItems.Add(Resources.ShellOpenText, null, OnEditWithItemClick);
+                foreach (string editorName in ApplicationState.State.GetImageEditorNames())
+                    editToolStripSplitButton.DropDownItems.Add(editorName, null, OnEditWithItemClick).Tag = editorName;
+            };
             saveImageDialog.Filter = Resources.PngFileFilter;
 
             bool openSet = true;
@@ -1723,6 +1732,7 @@ namespace IconDeveloper
             // as well as writes, so one save by an editor can raise several Changed events.
             FileSystemWatcher fsw = new FileSystemWatcher(Path.GetDirectoryName(_editedFile), Path.GetFileName(_editedFile));
             fsw.NotifyFilter = NotifyFilters.Attributes | NotifyFilters.Size | NotifyFilters.LastWrite | NotifyFilters.LastAccess;
+            fsw.SynchronizingObject = this;
             fsw.Changed += new FileSystemEventHandler(OnFileChanged);
             fsw.EnableRaisingEvents = true;
         }
@@ -3545,6 +3555,7 @@ namespace IconDeveloper
             this.Text = "Icon Collection";
             this.WindowState = FormWindowState.Maximized;
             this.Load += new EventHandler(this.OnCombinedFormLoad);
+            this.AllowDrop = true;
             this.DragDrop += new DragEventHandler(this.frmCollection_DragDrop);
             this.DragOver += new DragEventHandler(this.frmCollection_DragOver);
             this.toolStripContainer1.ContentPanel.ResumeLayout(false);
