@@ -687,7 +687,7 @@ namespace IconDeveloper
                 SingleIcon collection = _iconManager.Add(Path.GetFileNameWithoutExtension(filename));
                 collection.Load(filename);
             }
-            else if (filename.ToLower().EndsWith(".ip"))
+            else if (filename.ToLower().EndsWith(".ip") || filename.ToLower().EndsWith(".zip"))
             {
                 MultiIcon col = new MultiIcon();
 
