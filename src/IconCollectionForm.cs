@@ -642,7 +642,7 @@ namespace IconDeveloper
             {
                 // The new icon is inserted at position 0, and then the focused icon's formats are
                 // sorted.
-                _iconManager.Add(singleIcon, 0);
+                _iconManager.Add(singleIcon, IconIndex);
                 _iconManager.Sort(IconIndex);
                 this.UpdateIcons();
             }
