@@ -43,6 +43,15 @@ namespace IconDeveloper
             this.MdiParent = frm;
 
             editToolStripSplitButton.DropDownItems.Clear();
+            // Each opening lists the shell verbs and the editors set in Preferences (Tag = editor name).
+            editToolStripSplitButton.DropDownOpening += delegate
+            {
+                editToolStripSplitButton.DropDownItems.Clear();
+                editToolStripSplitButton.DropDownItems.Add(Resources.ShellEditText, null, OnEditWithItemClick);
+                editToolStripSplitButton.DropDownItems.Add(Resources.ShellOpenText, null, OnEditWithItemClick);
+                foreach (string editorName in ApplicationState.State.GetImageEditorNames())
+                    editToolStripSplitButton.DropDownItems.Add(editorName, null, OnEditWithItemClick).Tag = editorName;
+            };
             saveImageDialog.Filter = Resources.PngFileFilter;
 
             bool openSet = true;
@@ -54,7 +63,7 @@ namespace IconDeveloper
             {
                 // 260 characters is the classic MAX_PATH buffer that SHGetFolderPath fills.
                 StringBuilder sb = new StringBuilder(260);
-                SHGetFolderPathWrapper.SHGetFolderPath(this.Handle, CSIDL.CSIDL_COMMON_DOCUMENTS, IntPtr.Zero, 0, sb);
+                SHGetFolderPathWrapper.SHGetFolderPath(IntPtr.Zero, CSIDL.CSIDL_COMMON_DOCUMENTS, IntPtr.Zero, 0, sb);
                 string directory = Path.Combine(sb.ToString(), Resources.DefaultIconPackagerPackageLocation);
 
                 // If the common folder does not exist, openSet and saveSet stay true and the
@@ -633,7 +642,7 @@ namespace IconDeveloper
             {
                 // The new icon is inserted at position 0, and then the focused icon's formats are
                 // sorted.
-                _iconManager.Add(singleIcon, 0);
+                _iconManager.Add(singleIcon, IconIndex);
                 _iconManager.Sort(IconIndex);
                 this.UpdateIcons();
             }
@@ -678,7 +687,7 @@ namespace IconDeveloper
                 SingleIcon collection = _iconManager.Add(Path.GetFileNameWithoutExtension(filename));
                 collection.Load(filename);
             }
-            else if (filename.ToLower().EndsWith(".ip"))
+            else if (filename.ToLower().EndsWith(".ip") || filename.ToLower().EndsWith(".zip"))
             {
                 MultiIcon col = new MultiIcon();
 
@@ -1723,6 +1732,7 @@ namespace IconDeveloper
             // as well as writes, so one save by an editor can raise several Changed events.
             FileSystemWatcher fsw = new FileSystemWatcher(Path.GetDirectoryName(_editedFile), Path.GetFileName(_editedFile));
             fsw.NotifyFilter = NotifyFilters.Attributes | NotifyFilters.Size | NotifyFilters.LastWrite | NotifyFilters.LastAccess;
+            fsw.SynchronizingObject = this;
             fsw.Changed += new FileSystemEventHandler(OnFileChanged);
             fsw.EnableRaisingEvents = true;
         }
@@ -3545,6 +3555,7 @@ namespace IconDeveloper
             this.Text = "Icon Collection";
             this.WindowState = FormWindowState.Maximized;
             this.Load += new EventHandler(this.OnCombinedFormLoad);
+            this.AllowDrop = true;
             this.DragDrop += new DragEventHandler(this.frmCollection_DragDrop);
             this.DragOver += new DragEventHandler(this.frmCollection_DragOver);
             this.toolStripContainer1.ContentPanel.ResumeLayout(false);
