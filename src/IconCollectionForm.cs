@@ -43,15 +43,8 @@ namespace IconDeveloper
             this.MdiParent = frm;
 
             editToolStripSplitButton.DropDownItems.Clear();
-            // Each opening lists the shell verbs and the editors set in Preferences (Tag = editor name).
-            editToolStripSplitButton.DropDownOpening += delegate
-            {
-                editToolStripSplitButton.DropDownItems.Clear();
-                editToolStripSplitButton.DropDownItems.Add(Resources.ShellEditText, null, OnEditWithItemClick);
-                editToolStripSplitButton.DropDownItems.Add(Resources.ShellOpenText, null, OnEditWithItemClick);
-                foreach (string editorName in ApplicationState.State.GetImageEditorNames())
-                    editToolStripSplitButton.DropDownItems.Add(editorName, null, OnEditWithItemClick).Tag = editorName;
-            };
+            // The entries are listed anew at each opening.
+            editToolStripSplitButton.DropDownOpening += delegate { IconForm.ListEditors(editToolStripSplitButton, OnEditWithItemClick); };
             saveImageDialog.Filter = Resources.PngFileFilter;
 
             bool openSet = true;

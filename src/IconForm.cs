@@ -48,15 +48,8 @@ namespace IconDeveloper
             // The Edit split button starts with no drop-down entries. Editor entries are expected
             // to be added elsewhere and routed to OnEditWithItemClick.
             this.btnEdit.DropDownItems.Clear();
-            // Each opening lists the shell verbs and the editors set in Preferences (Tag = editor name).
-            this.btnEdit.DropDownOpening += delegate
-            {
-                this.btnEdit.DropDownItems.Clear();
-                this.btnEdit.DropDownItems.Add(Resources.ShellEditText, null, OnEditWithItemClick);
-                this.btnEdit.DropDownItems.Add(Resources.ShellOpenText, null, OnEditWithItemClick);
-                foreach (string editorName in ApplicationState.State.GetImageEditorNames())
-                    this.btnEdit.DropDownItems.Add(editorName, null, OnEditWithItemClick).Tag = editorName;
-            };
+            // The entries are listed anew at each opening.
+            this.btnEdit.DropDownOpening += delegate { ListEditors(this.btnEdit, OnEditWithItemClick); };
             openIconDialog.Filter = IconDeveloper.Properties.Resources.PngFileFilter;
             saveImageDialog.Filter = IconDeveloper.Properties.Resources.PngFileFilter;
             // A stored location equal to the default package location is a marker, not a real
@@ -1472,6 +1465,16 @@ namespace IconDeveloper
         /// one, the menu text maps to the shell edit or open verb, and anything else gives an empty
         /// name.
         /// </summary>
+        /// <summary>Lists the shell verbs and the editors set in Preferences (Tag = editor name).</summary>
+        internal static void ListEditors(ToolStripSplitButton button, EventHandler onClick)
+        {
+            button.DropDownItems.Clear();
+            button.DropDownItems.Add(Resources.ShellEditText, null, onClick);
+            button.DropDownItems.Add(Resources.ShellOpenText, null, onClick);
+            foreach (string editorName in ApplicationState.State.GetImageEditorNames())
+                button.DropDownItems.Add(editorName, null, onClick).Tag = editorName;
+        }
+
         private void OnEditWithItemClick(object sender, EventArgs e)
         {
             if (this.lstFormats.SelectedIndices.Count > 0)
