@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using IconDeveloper;
 using Xunit;
+using static IconDeveloper.Tests.FormTest;
 
 namespace IconDeveloper.Tests
 {
@@ -17,11 +18,6 @@ namespace IconDeveloper.Tests
             for (int i = 0; i < colors.Length; i++)
                 bmp.SetPixel(i, 0, colors[i]);
             return bmp;
-        }
-
-        static T Find<T>(Control owner, string name) where T : Control
-        {
-            return (T)owner.Controls.Find(name, true)[0];
         }
 
         [Fact]
@@ -75,11 +71,7 @@ namespace IconDeveloper.Tests
 
                 // As the user does it: move the slider, let go, and the debounce timer recomputes.
                 Find<TrackBar>(editor, "saturationTrackBar").Value = -50;
-                typeof(ImageColorEditor).GetMethod("OnColorShiftControlMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(editor, new object[] { editor, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
-                DateTime end = DateTime.Now.AddSeconds(10);
-                while (!editor.Dirty && DateTime.Now < end)
-                    Application.DoEvents();
+                ReleaseSlider(editor);
                 Assert.True(editor.Dirty);
                 Assert.True(Find<Button>(editor, "applyButton").Enabled);
 

@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
 using IconDeveloper.Properties;
 using Xunit;
+using static IconDeveloper.Tests.FormTest;
 
 namespace IconDeveloper.Tests
 {
@@ -101,11 +102,6 @@ namespace IconDeveloper.Tests
                 f.BeginInvoke((Action)delegate { button("OK").PerformClick(); });
             else
                 f.DialogResult = button("Yes") != null ? answer : DialogResult.OK;
-        }
-
-        static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
         }
 
         static string Data(string name)
@@ -307,10 +303,7 @@ namespace IconDeveloper.Tests
             ImageColorEditor editor = Field<ImageColorEditor>(form, "hueShifter");
             TrackBar saturation = Field<TrackBar>(editor, "saturationTrackBar");
             saturation.Value = saturation.Minimum;
-            typeof(ImageColorEditor).GetMethod("OnColorShiftControlMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(editor, new object[] { editor, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
-            for (DateTime end = DateTime.Now.AddSeconds(10); !editor.Dirty && DateTime.Now < end; )
-                Application.DoEvents();
+            ReleaseSlider(editor);
             Field<Button>(editor, "applyButton").PerformClick();
 
             SingleIcon red = form.IconCollectionManager.GetIconAtIndex(0);
@@ -408,8 +401,7 @@ namespace IconDeveloper.Tests
                 edit.DropDownItems[2].PerformClick();
 
                 SingleIcon blue = form.IconCollectionManager.GetIconAtIndex(1);
-                for (DateTime end = DateTime.Now.AddSeconds(15); Middle(blue[0]).ToArgb() != Color.Lime.ToArgb() && DateTime.Now < end; )
-                    Application.DoEvents();
+                Pump(() => Middle(blue[0]).ToArgb() == Color.Lime.ToArgb(), 15000);
                 Assert.Equal(Color.Lime.ToArgb(), Middle(blue[0]).ToArgb());
                 Assert.Equal(1, blue.Count);
             }

@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using IconDeveloper.Properties;
 using Xunit;
+using static IconDeveloper.Tests.FormTest;
 
 namespace IconDeveloper.Tests
 {
@@ -66,11 +67,6 @@ namespace IconDeveloper.Tests
             timer.Dispose();
             inner.Dispose();
             Directory.Delete(dir, true);
-        }
-
-        static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
         }
 
         static IEnumerable<Control> All(Control c)
@@ -328,11 +324,7 @@ namespace IconDeveloper.Tests
                 Application.DoEvents();
             // The user drags saturation to the left and lets go.
             Field<TrackBar>(editor, "saturationTrackBar").Value = Field<TrackBar>(editor, "saturationTrackBar").Minimum;
-            typeof(ImageColorEditor).GetMethod("OnColorShiftControlMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(editor, new object[] { editor, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
-            DateTime end = DateTime.Now.AddSeconds(10);
-            while (!editor.Dirty && DateTime.Now < end)
-                Application.DoEvents();
+            ReleaseSlider(editor);
             Assert.True(editor.Dirty);
 
             // Saving with the change unapplied asks; Yes applies it, then saves.
@@ -389,9 +381,7 @@ namespace IconDeveloper.Tests
 
                 Select(form, 1);
                 edit.DropDownItems[2].PerformClick();
-                DateTime end = DateTime.Now.AddSeconds(15);
-                while (!Labels(form).Contains(Label(24, 24, 32)) && DateTime.Now < end)
-                    Application.DoEvents();
+                Pump(() => Labels(form).Contains(Label(24, 24, 32)), 15000);
                 Assert.Equal(new[] { "24x24@32", "48x48@32" }, Formats(form.IconCollectionManager.GetIconAtIndex(0)));
             }
             finally

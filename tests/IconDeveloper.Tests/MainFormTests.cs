@@ -11,6 +11,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using IconDeveloper.Properties;
 using Microsoft.Win32;
 using Xunit;
+using static IconDeveloper.Tests.FormTest;
 
 namespace IconDeveloper.Tests
 {
@@ -64,11 +65,6 @@ namespace IconDeveloper.Tests
             main = new MainForm(args);
             main.Show();
             return main;
-        }
-
-        static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
         }
 
         string Icon(string name, params int[] sizes)

@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using IconDeveloper;
 using Xunit;
+using static IconDeveloper.Tests.FormTest;
 
 namespace IconDeveloper.Tests
 {
@@ -18,21 +19,6 @@ namespace IconDeveloper.Tests
     public class RegisteredScreensTests
     {
         static readonly Color Fill = Color.FromArgb(255, 40, 80, 160);
-
-        static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true).Single();
-        }
-
-        static void Pump(Func<bool> done, int milliseconds)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
-        }
 
         static Bitmap Solid(int size, Color color)
         {
