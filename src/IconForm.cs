@@ -1461,20 +1461,34 @@ namespace IconDeveloper
         }
 
         /// <summary>
+        /// Lists the shell verbs and the editors set in Preferences (Tag = editor name) in the
+        /// order stored there, leaving out stored names that are no longer editors. With nothing
+        /// listed, the two shell verbs, as the Preferences grid does.
+        /// </summary>
+        internal static void ListEditors(ToolStripSplitButton button, EventHandler onClick)
+        {
+            button.DropDownItems.Clear();
+            List<KeyValuePair<int, string>> order = new List<KeyValuePair<int, string>>(ApplicationState.State.GetEditorOrder());
+            order.Sort(delegate(KeyValuePair<int, string> a, KeyValuePair<int, string> b) { return a.Key.CompareTo(b.Key); });
+            foreach (KeyValuePair<int, string> kvp in order)
+            {
+                if (kvp.Value == Resources.ShellEditText || kvp.Value == Resources.ShellOpenText)
+                    button.DropDownItems.Add(kvp.Value, null, onClick);
+                else if (ApplicationState.State.ImageEditorDictionaryContainsKey(kvp.Value))
+                    button.DropDownItems.Add(kvp.Value, null, onClick).Tag = kvp.Value;
+            }
+            if (button.DropDownItems.Count == 0)
+            {
+                button.DropDownItems.Add(Resources.ShellEditText, null, onClick);
+                button.DropDownItems.Add(Resources.ShellOpenText, null, onClick);
+            }
+        }
+
+        /// <summary>
         /// Opens the selected format in an outside program. A Tag holds an editor name. Without
         /// one, the menu text maps to the shell edit or open verb, and anything else gives an empty
         /// name.
         /// </summary>
-        /// <summary>Lists the shell verbs and the editors set in Preferences (Tag = editor name).</summary>
-        internal static void ListEditors(ToolStripSplitButton button, EventHandler onClick)
-        {
-            button.DropDownItems.Clear();
-            button.DropDownItems.Add(Resources.ShellEditText, null, onClick);
-            button.DropDownItems.Add(Resources.ShellOpenText, null, onClick);
-            foreach (string editorName in ApplicationState.State.GetImageEditorNames())
-                button.DropDownItems.Add(editorName, null, onClick).Tag = editorName;
-        }
-
         private void OnEditWithItemClick(object sender, EventArgs e)
         {
             if (this.lstFormats.SelectedIndices.Count > 0)

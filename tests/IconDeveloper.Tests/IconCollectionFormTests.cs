@@ -386,9 +386,9 @@ namespace IconDeveloper.Tests
                     g.Clear(Color.Lime);
                 b.Save(green, System.Drawing.Imaging.ImageFormat.Png);
             }
-            string editor = Text("editor.sh", "#!/bin/sh\nsleep 1\ncp '" + green + "' \"$1\"\n");
+            string editor = Text("editor.sh", "#!/bin/sh\ncat \"$1\" >/dev/null\nsleep 1\ncp '" + green + "' \"$1\"\n");
             System.Diagnostics.Process.Start("chmod", "+x " + editor).WaitForExit();
-            ApplicationState.State.UpdateImageEditorOrderDictionary(new Dictionary<int, string> { { 0, "Stamp" } });
+            ApplicationState.State.UpdateImageEditorOrderDictionary(new Dictionary<int, string> { { 0, "Stamp" }, { 1, Resources.ShellEditText }, { 2, Resources.ShellOpenText } });
             ApplicationState.State.UpdateImageEditorDictionary(new Dictionary<string, string> { { "Stamp", editor } });
             try
             {
@@ -397,8 +397,8 @@ namespace IconDeveloper.Tests
                 Select(form, "lstFormats", 0);
                 ToolStripSplitButton edit = Field<ToolStripSplitButton>(form, "editToolStripSplitButton");
                 edit.ShowDropDown();
-                Assert.Equal(new[] { Resources.ShellEditText, Resources.ShellOpenText, "Stamp" }, edit.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
-                edit.DropDownItems[2].PerformClick();
+                Assert.Equal(new[] { "Stamp", Resources.ShellEditText, Resources.ShellOpenText }, edit.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+                edit.DropDownItems[0].PerformClick();
 
                 SingleIcon blue = form.IconCollectionManager.GetIconAtIndex(1);
                 Pump(() => Middle(blue[0]).ToArgb() == Color.Lime.ToArgb(), 15000);

@@ -363,29 +363,35 @@ namespace IconDeveloper.Tests
         {
             IconForm form = Open("edit", 48, 32, 16, 4);
             string edited = Png("edited", 24, 24), editor = Path.Combine(dir, "editor.sh");
-            File.WriteAllText(editor, "#!/bin/sh\ncp '" + edited + "' \"$1\"\n");
+            // The editor reads the image before writing it: only the write may reload it.
+            File.WriteAllText(editor, "#!/bin/sh\ncat \"$1\" >/dev/null\nsleep 1\ncp '" + edited + "' \"$1\"\n");
             System.Diagnostics.Process.Start("chmod", "+x " + editor).WaitForExit();
+            // The Edit drop-down follows the order stored by Preferences; a stored name that is no
+            // longer an editor is left out.
+            ApplicationState.State.UpdateImageEditorOrderDictionary(new Dictionary<int, string> {
+                { 3, Resources.ShellEditText }, { 0, Resources.ShellOpenText }, { 2, "Gone" }, { 1, "Copier" } });
             ApplicationState.State.UpdateImageEditorDictionary(new Dictionary<string, string> { { "Copier", editor } });
             try
             {
                 ToolStripSplitButton edit = Field<ToolStripSplitButton>(form, "btnEdit");
                 edit.ShowDropDown();
-                Assert.Equal(new[] { Resources.ShellEditText, Resources.ShellOpenText, "Copier" },
+                Assert.Equal(new[] { Resources.ShellOpenText, "Copier", Resources.ShellEditText },
                     edit.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
                 edit.HideDropDown();
 
                 // Nothing selected: the user is asked to select an image.
                 Select(form);
-                edit.DropDownItems[2].PerformClick();
+                edit.DropDownItems[1].PerformClick();
                 Assert.Equal(new[] { Resources.SelectImage }, seen);
 
                 Select(form, 1);
-                edit.DropDownItems[2].PerformClick();
+                edit.DropDownItems[1].PerformClick();
                 Pump(() => Labels(form).Contains(Label(24, 24, 32)), 15000);
                 Assert.Equal(new[] { "24x24@32", "48x48@32" }, Formats(form.IconCollectionManager.GetIconAtIndex(0)));
             }
             finally
             {
+                ApplicationState.State.UpdateImageEditorOrderDictionary(new Dictionary<int, string>());
                 ApplicationState.State.UpdateImageEditorDictionary(new Dictionary<string, string>());
             }
         }
