@@ -40,6 +40,9 @@ namespace IconDeveloper
 
         public static string[] GetValueNamesInDirectory(string directory)
         {
+            // Trimmed as in RemoveValue: under Mono a key opened with a trailing separator is a
+            // separate view that may not yet hold values just written.
+            directory = directory.TrimEnd('\\');
             // The hive order here starts with CurrentUser, unlike GetRegistryKeysInDirectory, so
             // the same path can resolve to a different hive.
             var registryKey = Registry.CurrentUser.OpenSubKey(directory);

@@ -22,6 +22,8 @@ namespace IconDeveloper.Tests
             Assert.Equal("default", RegistryHelper.GetRegistryKeyValue(key, "Missing", "default"));
             Assert.Equal("beta", RegistryHelper.FindRegistryKey(path, "beta"));
             Assert.Equal("Alpha", RegistryHelper.FindValueName(path, "Alpha"));
+            // The association check passes the path with a trailing separator.
+            Assert.Equal("Alpha", RegistryHelper.FindValueName(path + "\\", "Alpha"));
             Assert.Null(RegistryHelper.FindRegistryKey(path + "\\Nothing", "Beta"));
             Registry.CurrentUser.DeleteSubKeyTree(path);
         }
