@@ -633,8 +633,8 @@ namespace IconDeveloper
             
             try
             {
-                // The new icon is inserted at position 0, and then the focused icon's formats are
-                // sorted.
+                // The new icon's formats go into the selected (focused) icon, or it becomes the
+                // first icon of an empty library; that icon's formats are then sorted.
                 _iconManager.Add(singleIcon, IconIndex);
                 _iconManager.Sort(IconIndex);
                 this.UpdateIcons();

@@ -25,14 +25,6 @@ namespace IconDeveloper
         }
 
         /// <summary>
-        /// The files in the list, newest first.
-        /// </summary>
-        public string[] Files
-        {
-            get { return _files.ToArray(); }
-        }
-
-        /// <summary>
         /// Reads the stored list and fills the submenu; a chosen entry goes to owner.OpenMRUFile.
         /// </summary>
         public void Initialize(IMRUClient owner, ToolStripMenuItem menuItem, string registryPath)
