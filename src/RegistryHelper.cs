@@ -25,15 +25,15 @@ namespace IconDeveloper
             // names. Same-named subkeys in later hives are never merged in.
             var registryKey = Registry.LocalMachine.OpenSubKey(directory);
             if (registryKey != null)
-                return registryKey.GetSubKeyNames();
+                using (registryKey) return registryKey.GetSubKeyNames();
 
             registryKey = Registry.CurrentUser.OpenSubKey(directory);
             if (registryKey != null)
-                return registryKey.GetSubKeyNames();
+                using (registryKey) return registryKey.GetSubKeyNames();
 
             registryKey = Registry.CurrentConfig.OpenSubKey(directory);
             if (registryKey != null)
-                return registryKey.GetSubKeyNames();
+                using (registryKey) return registryKey.GetSubKeyNames();
 
             return null;
         }
@@ -47,14 +47,14 @@ namespace IconDeveloper
             // the same path can resolve to a different hive.
             var registryKey = Registry.CurrentUser.OpenSubKey(directory);
             if (registryKey != null)
-                return registryKey.GetValueNames();
+                using (registryKey) return registryKey.GetValueNames();
             registryKey = Registry.CurrentConfig.OpenSubKey(directory);
             if (registryKey != null)
-                return registryKey.GetValueNames();
+                using (registryKey) return registryKey.GetValueNames();
 
             registryKey = Registry.LocalMachine.OpenSubKey(directory);
             if (registryKey != null)
-                return registryKey.GetValueNames();
+                using (registryKey) return registryKey.GetValueNames();
 
             return null;
         }
@@ -78,9 +78,9 @@ namespace IconDeveloper
                 }
                 else
                 {
-                    // CompareTo gives only an ordering, so ties on the smallest absolute result
-                    // keep the earliest name in enumeration order.
-                    int diff = Math.Abs(key.CompareTo(searchParameter));
+                    // The name fewest character edits away is the nearest; ties keep the earliest
+                    // name in enumeration order.
+                    int diff = EditDistance(key, searchParameter);
                     if (diff < minDiff)
                     {
                         minDiff = diff;
@@ -107,7 +107,7 @@ namespace IconDeveloper
                 }
                 else
                 {
-                    int diff = Math.Abs(key.CompareTo(searchParameter));
+                    int diff = EditDistance(key, searchParameter);
                     if (diff < minDiff)
                     {
                         minDiff = diff;
@@ -122,7 +122,29 @@ namespace IconDeveloper
         {
             // Trimmed: Mono keeps a key opened with a trailing separator apart from the one
             // Registry.SetValue writes, and the deletion would be lost.
-            Registry.CurrentUser.OpenSubKey(directory.TrimEnd('\\'), true).DeleteValue(valueName);
+            using (RegistryKey registryKey = Registry.CurrentUser.OpenSubKey(directory.TrimEnd('\\'), true))
+                registryKey.DeleteValue(valueName);
+        }
+
+        /// <summary>
+        /// The number of single-character insertions, deletions and substitutions that turn one
+        /// name into the other, the nearness measure of FindRegistryKey and FindValueName.
+        /// </summary>
+        private static int EditDistance(string a, string b)
+        {
+            int[] previous = new int[b.Length + 1];
+            for (int j = 0; j <= b.Length; j++)
+                previous[j] = j;
+            for (int i = 1; i <= a.Length; i++)
+            {
+                int[] current = new int[b.Length + 1];
+                current[0] = i;
+                for (int j = 1; j <= b.Length; j++)
+                    current[j] = Math.Min(Math.Min(current[j - 1], previous[j]) + 1,
+                        previous[j - 1] + (a[i - 1] == b[j - 1] ? 0 : 1));
+                previous = current;
+            }
+            return previous[b.Length];
         }
     }
 }

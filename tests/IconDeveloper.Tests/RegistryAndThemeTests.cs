@@ -25,6 +25,11 @@ namespace IconDeveloper.Tests
             // The association check passes the path with a trailing separator.
             Assert.Equal("Alpha", RegistryHelper.FindValueName(path + "\\", "Alpha"));
             Assert.Null(RegistryHelper.FindRegistryKey(path + "\\Nothing", "Beta"));
+            // With no exact match the nearest name is found, not the first one listed.
+            RegistryHelper.SetRegistryKeyValue(key, "Zulu", "two");
+            RegistryHelper.SetRegistryKeyValue(key + "\\gamma", "", "y");
+            Assert.Equal("Zulu", RegistryHelper.FindValueName(path, "Zulo"));
+            Assert.Equal("gamma", RegistryHelper.FindRegistryKey(path, "gamme"));
             Registry.CurrentUser.DeleteSubKeyTree(path);
         }
 
