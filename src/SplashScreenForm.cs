@@ -122,7 +122,9 @@ namespace IconDeveloper
                 _imageArea = new Rectangle(new Point(_xImageSize.Width, 0), _xImageSize);
             }
 
-            e.Graphics.DrawImage(closeImageList.Images["close"], _xBounds, _imageArea, GraphicsUnit.Pixel);
+            // The image list hands out a new copy on each read.
+            using (Image close = closeImageList.Images["close"])
+                e.Graphics.DrawImage(close, _xBounds, _imageArea, GraphicsUnit.Pixel);
         }
 
         #endregion
