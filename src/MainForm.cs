@@ -229,8 +229,9 @@ namespace IconDeveloper
                     // splash screen.
                     _openingFromCommand = true;
                     // Check to see if the file at the command line is an ICL with an
-                    // index tacked on to the fileName.
-                    if (!args[0].Contains(","))
+                    // index tacked on to the fileName. A file whose own path holds a comma opens
+                    // as it is.
+                    if (!args[0].Contains(",") || File.Exists(args[0]))
                     {
                         this.Open(args[0]);
                     }
@@ -288,32 +289,41 @@ namespace IconDeveloper
         /// <param name="arg">The filen and index to parse.</param>
         private void ParseArgument(String arg)
         {
-            // "C:\icons\set.icl,3" gives filename "C:\icons\set.icl" and index 3. A non-numeric
-            // index throws FormatException, which is not caught here, so it reaches the
-            // constructor.
-            String[] nameIndexPair = arg.Split(new char[] {','});
-            String filename = nameIndexPair[0];
-            Int32 index = Int32.Parse(nameIndexPair[1]);
-
-            MultiIcon multiIcon = new MultiIcon();
-
-            Application.UseWaitCursor = true;
-
-            // Load the icon
-            if (filename.Contains(".zip") || filename.Contains(".ip"))
+            // "C:\icons\set.icl,3" gives filename "C:\icons\set.icl" and index 3; the last comma
+            // splits, so a folder name may hold one. A non-numeric index or a file that does not
+            // load is reported, and the wait cursor is reset either way.
+            try
             {
-                ZipFileHandler.OpenZip(filename, multiIcon, false);
+                int comma = arg.LastIndexOf(',');
+                String filename = arg.Substring(0, comma);
+                Int32 index = Int32.Parse(arg.Substring(comma + 1));
+
+                MultiIcon multiIcon = new MultiIcon();
+
+                Application.UseWaitCursor = true;
+
+                // Load the icon
+                if (filename.Contains(".zip") || filename.Contains(".ip"))
+                {
+                    ZipFileHandler.OpenZip(filename, multiIcon, false);
+                }
+                else
+                {
+                    multiIcon.Load(filename);
+                }
+
+
+                IconForm currentIconForm = new IconForm(multiIcon[index], this);
+                currentIconForm.Show();
             }
-            else
+            catch (Exception e)
             {
-                multiIcon.Load(filename);
+                MessageBox.Show(this, e.Message, Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-
-
-            IconForm currentIconForm = new IconForm(multiIcon[index], this);
-            currentIconForm.Show();
-
-            Application.UseWaitCursor = false;
+            finally
+            {
+                Application.UseWaitCursor = false;
+            }
         }
 
         /// <summary>
@@ -381,56 +391,56 @@ namespace IconDeveloper
             // HKLM\Software\Classes\iclfile\shell\open\command
 			RegistryHelper.SetRegistryKeyValue(
 				prefix + @"Software\Classes\iclfile\shell\open\command",
-                "(Default)",
-				Application.ExecutablePath + " \"%1\"");
+                String.Empty,
+				"\"" + Application.ExecutablePath + "\" \"%1\"");
 
             // HKLM\Software\Classes\icofile\shell\open\command
 			RegistryHelper.SetRegistryKeyValue(
 				prefix + @"Software\Classes\icofile\shell\open\command",
-                "(Default)",
-				Application.ExecutablePath + " \"%1\"");
+                String.Empty,
+				"\"" + Application.ExecutablePath + "\" \"%1\"");
 
             // HKLM\Software\Classes\icofile\shell\IconDeveloper
 			RegistryHelper.SetRegistryKeyValue(
 				prefix + @"Software\Classes\icofile\shell\IconDeveloper",
-                "(Default)",
+                String.Empty,
 				Resources.RegistryKeyValueOpenWithIconDeveloper);
 
             // HKLM\Software\Classes\icofile\shell\IconDeveloper\command
 			RegistryHelper.SetRegistryKeyValue(
 				prefix + @"Software\Classes\icofile\shell\IconDeveloper\command",
-                "(Default)",
-				Application.ExecutablePath + " \"%1\"");
+                String.Empty,
+				"\"" + Application.ExecutablePath + "\" \"%1\"");
 
             // Software\Classes\Paint.Picture\shell\IconDeveloper\command
 			RegistryHelper.SetRegistryKeyValue(
 				prefix + @"Software\Classes\Paint.Picture\shell\IconDeveloper\command",
-                "(Default)",
-				Application.ExecutablePath + " \"%1\"");
+                String.Empty,
+				"\"" + Application.ExecutablePath + "\" \"%1\"");
 
             // HKLM\Software\Classes\pngfile\shell\IconDeveloper
 			RegistryHelper.SetRegistryKeyValue(
 				prefix + @"Software\Classes\pngfile\shell\IconDeveloper",
-                "(Default)",
+                String.Empty,
 				Resources.RegistryKeyValueCreateIconWithIconDeveloper);
 
             // HKLM\Software\Classes\pngfile\shell\IconDeveloper\command
 			RegistryHelper.SetRegistryKeyValue(
 				prefix + @"Software\Classes\pngfile\shell\IconDeveloper\command",
-                "(Default)",
-				Application.ExecutablePath + " \"%1\"");
+                String.Empty,
+				"\"" + Application.ExecutablePath + "\" \"%1\"");
 
             // HKLM\Software\Classes\jpegfile\shell\IconDeveloper
 			RegistryHelper.SetRegistryKeyValue(
 				prefix + @"Software\Classes\jpegfile\shell\IconDeveloper",
-                "(Default)",
+                String.Empty,
 				Resources.RegistryKeyValueCreateIconWithIconDeveloper);
 
             // HKLM\Software\Classes\jpegfile\shell\IconDeveloper\command
 			RegistryHelper.SetRegistryKeyValue(
 				prefix + @"Software\Classes\jpegfile\shell\IconDeveloper\command",
-                "(Default)",
-				Application.ExecutablePath + " \"%1\"");
+                String.Empty,
+				"\"" + Application.ExecutablePath + "\" \"%1\"");
         }
 
         private void OnApplicationStateChanged(object sender, PropertyChangedEventArgs e)
@@ -565,6 +575,7 @@ namespace IconDeveloper
                                 // along with the data.
                                 ig = new IconGenerationForm(memoryStream, Path.GetFileNameWithoutExtension(fileName));
                                 ig.ShowDialog(this);
+                                ig.Dispose();
                             }
                         }
                         catch (FileNotFoundException)
@@ -744,10 +755,12 @@ namespace IconDeveloper
                         {
                             MessageBox.Show(this, ex.Message, "ErrorAddIcon", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
-                        // Each listed file is deleted after its add attempt, whether AddIcon
-                        // succeeded or not. The active-file list and the clipboard are then
-                        // cleared so the same list is not pasted twice.
-                        File.Delete(temp);
+                        // Each of the program's own copies is deleted after its add attempt,
+                        // whether AddIcon succeeded or not; the user's own files stay. The
+                        // active-file list and the clipboard are then cleared so the same list
+                        // is not pasted twice.
+                        if (Array.IndexOf(ApplicationState.State.ActiveFiles, temp) >= 0)
+                            File.Delete(temp);
                     }
                     ApplicationState.State.ClearActiveFiles();
                     Clipboard.Clear();
