@@ -502,9 +502,9 @@ namespace IconDeveloper
         }
 
         /// <summary>
-        /// The trimmed name is written back only for non-shell rows, and only when it is not
-        /// already a key in the saved ImageEditors setting. Validation runs either way, so the
-        /// error icon follows the text.
+        /// The trimmed name is written back only for non-shell rows, and only when it is neither a
+        /// shell name nor already a key in the saved ImageEditors setting. Validation runs either
+        /// way, so the error icon follows the text.
         /// </summary>
         private void OnEditorNameKeyUp(object sender, KeyEventArgs e)
         {
@@ -512,7 +512,7 @@ namespace IconDeveloper
             {
                 DataGridViewRow row =
                     this.textEditorName.Tag as DataGridViewRow;
-                string curEditorName = row.Cells[0].Value.ToString();
+                string curEditorName = this.textEditorName.Text.Trim();
 
                 if (curEditorName != Properties.Resources.ShellEditText &&
                     curEditorName != Properties.Resources.ShellOpenText 
@@ -534,7 +534,7 @@ namespace IconDeveloper
             {
                 DataGridViewRow row =
                     this.textExeFile.Tag as DataGridViewRow;
-                string curExeFilename = row.Cells[1].Value.ToString();
+                string curExeFilename = this.textExeFile.Text.Trim();
 
                 if (System.IO.File.Exists(curExeFilename))
                 {
@@ -632,6 +632,9 @@ namespace IconDeveloper
         protected override void OnLoad(System.EventArgs e)
         {
             base.OnLoad(e);
+            // The grid may drop the constructor's selection when its handle is made (Mono does),
+            // and the Remove and Move handlers read SelectedRows[0].
+            this.gridEditors.Rows[0].Selected = true;
 
             OnPreferencesValidating(this,
                 new System.ComponentModel.CancelEventArgs());
@@ -755,6 +758,7 @@ namespace IconDeveloper
                     new DataGridViewCellEventArgs(0, curIndex));
                 _changeMade = true;
             }
+            dlg.Dispose();
 
             OnPreferencesValidating(sender, new CancelEventArgs());
         }
@@ -764,17 +768,20 @@ namespace IconDeveloper
             int previousIndex = this.gridEditors.SelectedRows[0].Index;
             this.gridEditors.Rows.Remove(this.gridEditors.SelectedRows[0]);
 
-            // This selects the row that moved into the freed index. When the last row was removed,
-            // it selects the new last row instead. For example, with 4 rows, removing index 3
+            // This selects the row that moved into the freed index, as a click on it would, so the
+            // text boxes point at it and lock for a shell row. When the last row was removed, it
+            // selects the new last row instead. For example, with 4 rows, removing index 3
             // selects index 2.
             if (previousIndex < this.gridEditors.Rows.Count)
             {
-                this.gridEditors.Rows[previousIndex].Selected = true;
+                OnEditorCellClick(this.gridEditors, new DataGridViewCellEventArgs(0, previousIndex));
             }
             else
             {
-                this.gridEditors.Rows[this.gridEditors.Rows.Count - 1].Selected = true;
+                OnEditorCellClick(this.gridEditors, new DataGridViewCellEventArgs(0, this.gridEditors.Rows.Count - 1));
             }
+            _changeMade = true;
+            OnPreferencesValidating(sender, new CancelEventArgs());
         }
 
         private void OnMoveUpClick(Object sender, EventArgs e)
@@ -791,6 +798,8 @@ namespace IconDeveloper
                 this.gridEditors.Rows.Insert(index - 1, row);
                 this.gridEditors.ClearSelection();
                 row.Selected = true;
+                _changeMade = true;
+                OnPreferencesValidating(sender, new CancelEventArgs());
             }
         }
 
@@ -817,6 +826,8 @@ namespace IconDeveloper
                 }
                 this.gridEditors.ClearSelection();
                 row.Selected = true;
+                _changeMade = true;
+                OnPreferencesValidating(sender, new CancelEventArgs());
             }
         }
 
@@ -837,6 +848,7 @@ namespace IconDeveloper
                 _changeMade = true;
                 OnPreferencesValidating(sender, new CancelEventArgs());
             }
+            dlg.Dispose();
         }
 
         #endregion

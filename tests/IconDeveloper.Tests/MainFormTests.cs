@@ -124,6 +124,35 @@ namespace IconDeveloper.Tests
             IconForm form = Assert.IsType<IconForm>(main.MdiChildren.Single());
             Assert.Equal(library[1].Name, form.IconCollectionName);
             Assert.Equal(library[1].Count, form.IconCollectionManager.GetIconAtIndex(0).Count);
+
+            // A comma in the folder is no separator, and a file whose own name holds one opens as it is.
+            string folder = Path.Combine(dir, "a,b");
+            Directory.CreateDirectory(folder);
+            File.Copy(icl, Path.Combine(folder, "icons.icl"));
+            main.Close();
+            Start(Path.Combine(folder, "icons.icl") + ",1");
+            Assert.Equal(library[1].Name, ((IconForm)main.MdiChildren.Single()).IconCollectionName);
+            main.Close();
+            Start(Icon("x,y", 16));
+            Assert.Equal("x,y", ((IconForm)main.MdiChildren.Single()).IconCollectionName);
+
+            // An index the library lacks is reported, and the wait cursor does not stay on.
+            main.Close();
+            seen.Clear();
+            Start(icl + ",99");
+            Assert.Equal(new[] { Resources.Error, "TrialVersionSplashScreenForm" }, seen);
+            Assert.Empty(main.MdiChildren);
+            Assert.False(Application.UseWaitCursor);
+        }
+
+        [Fact]
+        public void InstallWritesQuotedOpenCommandsMachineWide()
+        {
+            const string command = "Software\\Classes\\icofile\\shell\\open\\command";
+            using (RegistryKey k = Registry.LocalMachine.OpenSubKey(command, true))
+                k?.DeleteValue("", false);
+            Start("/install");
+            Assert.Equal("\"" + Application.ExecutablePath + "\" \"%1\"", Registry.GetValue("HKEY_LOCAL_MACHINE\\" + command, "", null));
         }
 
         [Fact]
@@ -248,6 +277,15 @@ namespace IconDeveloper.Tests
             Clipboard.SetFileDropList(new StringCollection { Icon("pasted", 16) });
             Field<ToolStripMenuItem>(main, "pasteToolStripMenuItem").PerformClick();
             Assert.Equal("pasted", ((IIconCollectionForm)main.MdiChildren.Single()).IconCollectionName);
+
+            // While the program's own copies are listed, the user's own files pasted into a library are added and kept.
+            Field<ToolStripMenuItem>(main, "newCollectionToolStripMenuItem1").PerformClick();
+            ApplicationState.State.AddActiveFile(Icon("copied", 16));
+            string own = Icon("own", 16);
+            Clipboard.SetFileDropList(new StringCollection { own });
+            Field<ToolStripMenuItem>(main, "pasteToolStripMenuItem").PerformClick();
+            Assert.Equal("own", ((IconCollectionForm)main.ActiveMdiChild).IconCollectionManager.GetIconAtIndex(0).Name);
+            Assert.True(File.Exists(own));
         }
 
         [Fact]
@@ -269,6 +307,55 @@ namespace IconDeveloper.Tests
             Settings.Default.Reload();
             Assert.Equal(5, Settings.Default.NumRecentlyOpened);
             ApplicationState.State.NumberOfRecentFiles = old;
+        }
+
+        [Fact]
+        public void PreferencesEditorRowsTakeWhatIsTypedAndRemoveMovesTheBoxesToTheSelectedRow()
+        {
+            string paint = Icon("paint", 16), gimp = Icon("gimp", 16);
+            ApplicationState.State.UpdateImageEditorOrderDictionary(new Dictionary<int, string> {
+                { 0, Resources.ShellEditText }, { 1, Resources.ShellOpenText }, { 2, "Paint" } });
+            ApplicationState.State.UpdateImageEditorDictionary(new Dictionary<string, string> { { "Paint", paint } });
+            PreferencesForm prefs = new PreferencesForm();
+            try
+            {
+                prefs.Show();
+                DataGridView grid = Field<DataGridView>(prefs, "gridEditors");
+                TextBox name = Field<TextBox>(prefs, "textEditorName"), exe = Field<TextBox>(prefs, "textExeFile");
+                MethodInfo keyUp = typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic);
+                Action<TextBox, string> type = (box, text) =>
+                {
+                    for (int i = 1; i <= text.Length; i++)
+                    {
+                        box.Text = text.Substring(0, i);
+                        keyUp.Invoke(box, new object[] { new KeyEventArgs(Keys.A) });
+                    }
+                };
+                // The first row is selected as the window opens: Move Down takes it down.
+                Field<Button>(prefs, "btnMoveDown").PerformClick();
+                Assert.Equal(Resources.ShellEditText, grid.Rows[1].Cells[0].Value);
+
+                typeof(PreferencesForm).GetMethod("OnEditorCellClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(prefs, new object[] { grid, new DataGridViewCellEventArgs(0, 2) });
+                // The name passes through the shell word, the path through folders that are no file.
+                type(name, Resources.ShellEditText + "or");
+                type(exe, gimp);
+                Field<Button>(prefs, "btnApply").PerformClick();
+                Assert.Equal(new[] { Resources.ShellOpenText, Resources.ShellEditText, Resources.ShellEditText + "or" },
+                    ApplicationState.State.GetEditorOrder().OrderBy(p => p.Key).Select(p => p.Value));
+                Assert.Equal(gimp, ApplicationState.State.GetImageEditorFileName(Resources.ShellEditText + "or"));
+
+                // Removing the last row selects the shell row above it, and the boxes follow it, locked.
+                Field<Button>(prefs, "btnRemove").PerformClick();
+                Assert.Equal(Resources.ShellEditText, name.Text);
+                Assert.False(Field<Button>(prefs, "btnRemove").Enabled);
+            }
+            finally
+            {
+                prefs.Dispose();
+                ApplicationState.State.UpdateImageEditorOrderDictionary(new Dictionary<int, string>());
+                ApplicationState.State.UpdateImageEditorDictionary(new Dictionary<string, string>());
+            }
         }
 
         [Fact]
