@@ -38,6 +38,8 @@ namespace IconDeveloper
                 t.Tick += new EventHandler((sender, e) => {
                     this.Close();
                 });
+                // It ticks until the form has closed (a disabled form can ignore Close), then goes.
+                this.FormClosed += new FormClosedEventHandler((sender, e) => t.Dispose());
                 t.Start();
             }
 

@@ -210,5 +210,27 @@ namespace IconDeveloper.Tests
                 Assert.Equal(Color.Blue.ToArgb(), adjusted.GetPixel(4, 4).ToArgb());
             }
         }
+
+        static WeakReference FilledProgress()
+        {
+            ShowProgressForm progress = new ShowProgressForm();
+            progress.ProgressBarMaximum = 1;
+            progress.Show();
+            progress.PerformStep();
+            Pump(() => progress.IsDisposed, 3000);
+            Assert.True(progress.IsDisposed);
+            return new WeakReference(progress);
+        }
+
+        [Fact]
+        public void ShowProgressIsReleasedOnceItHasClosed()
+        {
+            // The timer that closed the full bar would otherwise tick on and hold the form.
+            WeakReference progress = FilledProgress();
+            Pump(() => false, 1500);
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.False(progress.IsAlive);
+        }
     }
 }
