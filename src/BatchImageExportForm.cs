@@ -247,7 +247,15 @@ namespace IconDeveloper
             {
                 // Load images from icon collection at path
                 MultiIcon icons = new MultiIcon();
-                icons.Load(s);
+                try
+                {
+                    icons.Load(s);
+                }
+                catch
+                {
+                    progress.Close();
+                    throw;
+                }
 
                 foreach (SingleIcon icon in icons)
                 {
@@ -264,6 +272,9 @@ namespace IconDeveloper
             // List order follows the manager's sort, not the order the files were given in.
             man.Sort();
             progress.PerformStep();
+            // Closed here: once this dialog is shown modal, the disabled progress window may not
+            // close itself.
+            progress.Close();
 
             foreach (SingleIcon icon in man.Collection)
             {

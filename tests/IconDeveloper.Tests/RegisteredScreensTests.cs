@@ -232,5 +232,34 @@ namespace IconDeveloper.Tests
             GC.WaitForPendingFinalizers();
             Assert.False(progress.IsAlive);
         }
+
+        [Fact]
+        public void BatchImageExportClosesItsProgressBeforeTheDialogAndWhenAFileFailsToLoad()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "batchexport" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                // The dialog is shown modal, as its caller would; a second on, the progress window is gone.
+                int progressOpen = -1;
+                using (BatchImageExportForm form = new BatchImageExportForm(new[] { WriteIcon(dir, "a", 16) }))
+                {
+                    Timer t = new Timer { Interval = 1500 };
+                    t.Tick += (s, e) => { t.Dispose(); progressOpen = Application.OpenForms.OfType<ShowProgressForm>().Count(); form.Close(); };
+                    t.Start();
+                    form.ShowDialog();
+                }
+                Assert.Equal(0, progressOpen);
+
+                string bad = Path.Combine(dir, "bad.ico");
+                File.WriteAllText(bad, "not an icon");
+                Assert.ThrowsAny<Exception>(() => new BatchImageExportForm(new[] { bad }));
+                Assert.Empty(Application.OpenForms.OfType<ShowProgressForm>());
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
     }
 }
