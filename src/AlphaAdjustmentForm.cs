@@ -38,7 +38,7 @@ namespace IconDeveloper
                     src?.Dispose();
                     dest?.Dispose();
                     src = value;
-                    if (src != null) { dest = src.Clone() as Image; }
+                    dest = src?.Clone() as Image;
                 }
             }
         }

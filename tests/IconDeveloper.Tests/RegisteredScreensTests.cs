@@ -261,5 +261,18 @@ namespace IconDeveloper.Tests
                 Directory.Delete(dir, true);
             }
         }
+
+        [Fact]
+        public void AlphaAdjustmentWithoutASourceHasNoAdjustedImage()
+        {
+            using (AlphaAdjustmentForm form = new AlphaAdjustmentForm())
+            {
+                form.SourceImage = Solid(8, Fill);
+                form.SourceImage = null;
+                Assert.Null(form.AdjustedImage);
+                form.Show();
+                Find<Panel>(form, "picturePanel").Refresh();
+            }
+        }
     }
 }
