@@ -19,6 +19,11 @@ namespace IconDeveloper
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                // The form owns its source image; the adjusted image stays with the caller.
+                src?.Dispose();
+            }
             base.Dispose(disposing);
         }
 

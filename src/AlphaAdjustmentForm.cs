@@ -51,7 +51,7 @@ namespace IconDeveloper
         {
             if (dest != null)
             {
-                e.Graphics.DrawImage(dest, e.ClipRectangle);
+                e.Graphics.DrawImage(dest, picturePanel.ClientRectangle);
             }
         }
 
@@ -114,6 +114,7 @@ namespace IconDeveloper
             {
                 graphics.DrawImage(source, new Rectangle(0, 0, toReturn.Width, toReturn.Height), 0, 0, source.Width, source.Height, GraphicsUnit.Pixel, attr);
             }
+            attr.Dispose();
 
             return toReturn;
         }
