@@ -59,9 +59,9 @@ namespace IconDeveloper
                 // changes nothing visible.
                 value.Location = progressBar.Location;
                 value.Size = progressBar.Size;
-                value.Value = progressBar.Value;
                 value.Maximum = progressBar.Maximum;
                 value.Minimum = progressBar.Minimum;
+                value.Value = progressBar.Value;
                 value.Step = progressBar.Step;
 
                 // The old bar is removed and disposed; the form owns the new one from here on.
