@@ -252,6 +252,12 @@ namespace IconDeveloper
         private void UpdateIconCollectionPreviews()
         {
             // Dispose existing ones
+            for (int i = iconCollectionPreviewPanel.Controls.Count - 1; i >= 0; i--)
+            {
+                PictureBox old = (PictureBox)iconCollectionPreviewPanel.Controls[i];
+                old.Image?.Dispose();
+                old.Dispose();
+            }
             iconCollectionPreviewPanel.Controls.Clear();
 
             // Draw image boxes
@@ -350,7 +356,7 @@ namespace IconDeveloper
         /// Procedure that recolorizes an icon at the specified index.
         /// Called when user changes the image coloring in "Individual" mode
         /// AND per collection icon in "Collection" mode. The icon image
-        /// to recolorize with is also specified.
+        /// to recolorize with is also specified, and is disposed here.
         /// 
         /// Procedure performs the following:
         ///   1) Replace all images per bit depth with the new image.
@@ -412,6 +418,7 @@ namespace IconDeveloper
                     Close();
                 }
             }
+            newIconImage.Dispose();
         }
 
         /// <summary>
