@@ -210,5 +210,69 @@ namespace IconDeveloper.Tests
                 Assert.Equal(Color.Blue.ToArgb(), adjusted.GetPixel(4, 4).ToArgb());
             }
         }
+
+        static WeakReference FilledProgress()
+        {
+            ShowProgressForm progress = new ShowProgressForm();
+            progress.ProgressBarMaximum = 1;
+            progress.Show();
+            progress.PerformStep();
+            Pump(() => progress.IsDisposed, 3000);
+            Assert.True(progress.IsDisposed);
+            return new WeakReference(progress);
+        }
+
+        [Fact]
+        public void ShowProgressIsReleasedOnceItHasClosed()
+        {
+            // The timer that closed the full bar would otherwise tick on and hold the form.
+            WeakReference progress = FilledProgress();
+            Pump(() => false, 1500);
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.False(progress.IsAlive);
+        }
+
+        [Fact]
+        public void BatchImageExportClosesItsProgressBeforeTheDialogAndWhenAFileFailsToLoad()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "batchexport" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                // The dialog is shown modal, as its caller would; a second on, the progress window is gone.
+                int progressOpen = -1;
+                using (BatchImageExportForm form = new BatchImageExportForm(new[] { WriteIcon(dir, "a", 16) }))
+                {
+                    Timer t = new Timer { Interval = 1500 };
+                    t.Tick += (s, e) => { t.Dispose(); progressOpen = Application.OpenForms.OfType<ShowProgressForm>().Count(); form.Close(); };
+                    t.Start();
+                    form.ShowDialog();
+                }
+                Assert.Equal(0, progressOpen);
+
+                string bad = Path.Combine(dir, "bad.ico");
+                File.WriteAllText(bad, "not an icon");
+                Assert.ThrowsAny<Exception>(() => new BatchImageExportForm(new[] { bad }));
+                Assert.Empty(Application.OpenForms.OfType<ShowProgressForm>());
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void AlphaAdjustmentWithoutASourceHasNoAdjustedImage()
+        {
+            using (AlphaAdjustmentForm form = new AlphaAdjustmentForm())
+            {
+                form.SourceImage = Solid(8, Fill);
+                form.SourceImage = null;
+                Assert.Null(form.AdjustedImage);
+                form.Show();
+                Find<Panel>(form, "picturePanel").Refresh();
+            }
+        }
     }
 }
