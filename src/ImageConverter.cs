@@ -28,10 +28,10 @@ namespace IconDeveloper
 			public UInt32 biClrUsed;
 			public UInt32 biClrImportant;
 			/// <summary>
-			/// SizeConst = 1 means only the first palette entry is marshalled inline after the
-			/// header, however long the array set from CreateColorPalette is.
+			/// The largest palette (256 entries, 8 bits) is marshalled inline after the header; the
+			/// array must hold all 256.
 			/// </summary>
-			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)]
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 256)]
 			public UInt32[] cols;
 		}
 
@@ -108,13 +108,13 @@ namespace IconDeveloper
 			myBmi.biSizeImage = ((uint)((iWidth + 7) & ~7) * (uint)iHeight) / 8;
 			myBmi.biXPelsPerMeter = 1000000;
 			myBmi.biYPelsPerMeter = 1000000;
-			// Math.Pow(numBits, 2) squares the bit count rather than raising 2 to it, so 8 bits
-			// gives 64 entries and 4 bits gives 16; the palette and the colour counts below all
-			// follow this value.
-			UInt32 clrUsed = (uint)Math.Pow(numBits, 2);
+			// 2 to the bit count: 8 bits gives 256 entries and 4 bits gives 16. Above 8 bits a DIB
+			// has no palette, so 24 bits gives none.
+			UInt32 clrUsed = numBits <= 8 ? (uint)Math.Pow(2, numBits) : 0;
 			myBmi.biClrUsed = clrUsed;
 			myBmi.biClrImportant = clrUsed;
-			myBmi.cols = ImageConverter.CreateColorPalette(source, clrUsed);
+			myBmi.cols = clrUsed > 0 ? ImageConverter.CreateColorPalette(source, clrUsed) : new UInt32[0];
+			Array.Resize(ref myBmi.cols, 256);
 
 			IntPtr pIcon = ImageConverter.GetDC(IntPtr.Zero);
 
@@ -158,19 +158,18 @@ namespace IconDeveloper
 		private static unsafe Dictionary<int, List<Color>> CreateHueColorDictionary(Bitmap source)
 		{
 			BitmapData sourceData = source.LockBits(new Rectangle(new Point(0, 0), source.Size),
-				ImageLockMode.ReadOnly, source.PixelFormat);
+				ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
 
 			Dictionary<int, List<Color>> hueToColorDict = new Dictionary<int, List<Color>>();
 
 			try
 			{
 				byte* pPixel = (byte*)(void*)sourceData.Scan0;
-				// Each pixel is read as a 4-byte ColorBgra, so this walk matches the data only
-				// when the pixel format has 4 bytes per pixel.
+				// The bits are locked as 32bpp ARGB whatever the source format, so each pixel is
+				// one 4-byte ColorBgra.
 				ColorBgra* pBgraPixel = (ColorBgra*)pPixel;
 
-				// Rows run only to Height - 1, so the last scan line does not contribute colours.
-				for (int y = 0; y < sourceData.Height - 1; y++)
+				for (int y = 0; y < sourceData.Height; y++)
 				{
 					for (int x = 0; x < sourceData.Width; x++)
 					{
@@ -211,16 +210,17 @@ namespace IconDeveloper
 			Dictionary<int, List<Color>> nHueToColor;
 			// Pairwise passes run while there are more than twice the wanted hues; each pass
 			// merges neighbours only when their gap is within 360 / count, e.g. 100 hues gives a
-			// gap of 4.
+			// gap of 4. After a pass that merged nothing, the next one merges every pair.
+			bool merged = true;
 			while (hues.Count > numColors * 2)
 			{
 				nHueToColor = new Dictionary<int, List<Color>>();
 
 				//For each hue to hue
-				int reqHueSpace = (int)Math.Ceiling((float)360 / (float)hues.Count);
+				int reqHueSpace = merged ? (int)Math.Ceiling((float)360 / (float)hues.Count) : 360;
 				// Hues are taken in pairs (0,1), (2,3) and so on; with an odd count the last hue
-				// is in no pair and is dropped with its colours.
-				for (int i = 1; i < hues.Count - 1; i += 2)
+				// is in no pair and is kept as it is.
+				for (int i = 1; i < hues.Count; i += 2)
 				{
 					//Check to see if the colors can be fudged
 					int dhues = hues[i] - hues[i - 1];
@@ -265,10 +265,16 @@ namespace IconDeveloper
 						}
 					}
 				}
+				if (hues.Count % 2 == 1)
+				{
+					nHueToColor.Add(hues[hues.Count - 1], pHueToColor[hues[hues.Count - 1]]);
+				}
+				merged = nHueToColor.Count < hues.Count;
 				hues.Clear();
-				// Keys come back in dictionary order, not sorted, so the next pass pairs hues by
-				// that order.
+				// Keys come back in dictionary order, so they are sorted for the next pass to pair
+				// neighbours.
 				hues.AddRange(nHueToColor.Keys);
+				hues.Sort();
 
 				pHueToColor.Clear();
 				pHueToColor = nHueToColor;
