@@ -59,10 +59,14 @@ namespace IconDeveloper
             {
                 case PixelFormat.Format24bppRgb:
                     {
-                        // This branch stretches the picture straight to the target size, so the
-                        // aspect ratio and centring worked out above are not used here.
-                        using (Bitmap bmpBeforeQuant = new Bitmap(srcImage, size))
+                        // The picture is drawn into the area worked out above; the margins stay
+                        // transparent and come out black at 24 bits.
+                        using (Bitmap bmpBeforeQuant = new Bitmap(size.Width, size.Height))
                         {
+                            using (Graphics g1 = Graphics.FromImage(bmpBeforeQuant))
+                            {
+                                g1.DrawImage(srcImage, new Rectangle((int)posX, (int)posY, (int)smallerWidth, (int)smallerHeight));
+                            }
                             return ImageConverter.Quantize(bmpBeforeQuant, 24);
                         }
                     }
@@ -137,13 +141,13 @@ namespace IconDeveloper
         public static Color GetUpperLeftPixelColor(Bitmap source)
         {
             BitmapData bData = source.LockBits(new Rectangle(new Point(0, 0),
-            source.Size), ImageLockMode.ReadOnly, source.PixelFormat);
+            source.Size), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
 
             ColorBgra bgra;
             try
             {
-                // The first pixel's bytes are read as a BGRA structure, so the result follows that
-                // 4-byte layout whatever the source format is.
+                // The bits are locked as 32bpp ARGB whatever the source format, so the first pixel
+                // is one BGRA structure.
                 bgra = (ColorBgra)Marshal.PtrToStructure(bData.Scan0, typeof(ColorBgra));
 
             }

@@ -117,5 +117,16 @@ namespace IconDeveloper.Tests
                 Assert.Equal(new Size(40, 20), shown());
             }
         }
+
+        [Fact]
+        public void UpperLeftPixelColourIsReadWhateverThePixelFormat()
+        {
+            using (var bmp = new Bitmap(2, 1, PixelFormat.Format24bppRgb))
+            {
+                bmp.SetPixel(0, 0, Color.FromArgb(10, 20, 30));
+                bmp.SetPixel(1, 0, Color.FromArgb(40, 50, 60));
+                Assert.Equal(Color.FromArgb(10, 20, 30).ToArgb(), IconCreator.GetUpperLeftPixelColor(bmp).ToArgb());
+            }
+        }
     }
 }

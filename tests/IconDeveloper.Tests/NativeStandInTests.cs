@@ -121,5 +121,22 @@ namespace IconDeveloper.Tests
                 Assert.Equal(colors[12].ToArgb(), result.GetPixel(12 % 8, 12 / 8).ToArgb());
             }
         }
+
+        [Fact]
+        public void IconImageAt24BitsKeepsTheAspectRatio()
+        {
+            using (Bitmap wide = new Bitmap(64, 32))
+            {
+                using (Graphics g = Graphics.FromImage(wide))
+                    g.Clear(Color.Red);
+                using (Bitmap image = IconCreator.CreateIconImage(wide, PixelFormat.Format24bppRgb, new Size(32, 32)))
+                {
+                    // 32x16, centred: black (the transparent colour of lower depths) above and below.
+                    Assert.Equal(Color.Black.ToArgb(), image.GetPixel(16, 2).ToArgb());
+                    Assert.Equal(Color.Red.ToArgb(), image.GetPixel(16, 16).ToArgb());
+                    Assert.Equal(Color.Black.ToArgb(), image.GetPixel(16, 29).ToArgb());
+                }
+            }
+        }
     }
 }
