@@ -453,7 +453,8 @@ namespace IconDeveloper
                             // file name without its extension names both the icon and the output
                             // file.
                             storageIcon.Add(Path.GetFileNameWithoutExtension(s));
-                            MakeImages(Image.FromFile(s));
+                            using (Image image = Image.FromFile(s))
+                                MakeImages(image);
 
                             // The selection is the same for every file, so this fires on the first
                             // file, before anything is written. The return skips Close, leaving
@@ -518,7 +519,9 @@ namespace IconDeveloper
                             Resources.NoFormatsSelected,
                             MessageBoxButtons.OK,
                             MessageBoxIcon.Error);
-
+                        // Emptied so that the next press of OK finds index 0 free for its own
+                        // entry.
+                        storageIcon.Clear();
                         return;
                     }
                     if (mainForm != null)
@@ -821,11 +824,13 @@ namespace IconDeveloper
 		}
 
         /// <summary>
-        /// Redraws all previews from the source image whenever the aspect option changes.
+        /// Redraws all previews from the source image whenever the aspect option changes. Batch
+        /// mode has no source image and no previews to redraw.
         /// </summary>
         private void OnMaintainAspectRatioChanged(object sender, EventArgs e)
         {
-            SetPictureBoxImages(sourceImage);
+            if (sourceImage != null)
+                SetPictureBoxImages(sourceImage);
         }
 
         /// <summary>

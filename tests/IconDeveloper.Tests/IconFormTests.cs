@@ -395,5 +395,38 @@ namespace IconDeveloper.Tests
                 ApplicationState.State.UpdateImageEditorDictionary(new Dictionary<string, string>());
             }
         }
+
+        [Fact]
+        public void NewIconFromAnImageFileTakesTheNameGivenWithTheFormats()
+        {
+            string png = Png("named", 32, 32);
+            answer = (name, f) =>
+            {
+                if (name == "DialogForm")
+                    return Choose(f, png);
+                if (name != "IconGenerationForm")
+                    return DialogResult.OK;
+                // OK without a format, then another name and a format.
+                Generate(f, "sun");
+                return Generate(f, "moon", "chk32_32");
+            };
+            Field<ToolStripMenuItem>(main, "newIconsFromImageMenuItem").PerformClick();
+            IconForm form = Assert.IsType<IconForm>(main.MdiChildren.Single());
+            Assert.Equal("moon", form.IconCollectionName);
+            Assert.Equal(new[] { "32x32@32" }, Formats(form.IconCollectionManager.GetIconAtIndex(0)));
+        }
+
+        [Fact]
+        public void BatchGenerationFormTogglesTheAspectRatioWithoutASourceImage()
+        {
+            using (IconGenerationForm batch = new IconGenerationForm(new[] { Png("one", 32, 32), Png("two", 16, 16) }, Resources.BatchText, null))
+            {
+                batch.Show();
+                CheckBox aspect = Field<CheckBox>(batch, "chkAspectRatio");
+                // No preview to redraw: the box only changes what OK generates.
+                aspect.Checked = !aspect.Checked;
+                aspect.Checked = !aspect.Checked;
+            }
+        }
     }
 }
