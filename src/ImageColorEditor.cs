@@ -1260,10 +1260,9 @@ namespace IconDeveloper
 			// try resizing the image to fit the available space
 			// by the larger dimension, then try the smaller dimension
 			float percent = 0.0f;
-			// Scales by width when the image is wider than tall, or when the panel is taller than
-			// wide. Otherwise it scales by height.
-			if((_adjustedImage.Width > _adjustedImage.Height) ||
-				this.previewPanel.Width < this.previewPanel.Height)
+			// Scales by width when the image is wider, for its height, than the panel. Otherwise it
+			// scales by height.
+			if((float)_adjustedImage.Width / _adjustedImage.Height > (float)this.previewPanel.Width / this.previewPanel.Height)
 			{
 				percent = (float)this.previewPanel.Width / (float)_adjustedImage.Width;
 			}
@@ -1295,8 +1294,8 @@ namespace IconDeveloper
 		}
 
 		/// <summary>
-		/// Red and green are set silently. Blue is set with its handler attached, so the hue bar is
-		/// updated once, after all three channels hold the sampled color.
+		/// The three channels are set silently, then the hue bar is updated once from all three
+		/// (a set that changes no value would raise no event).
 		/// </summary>
 		private void OnEyeDropperSampleColorChanged(object sender, PropertyChangedEventArgs e)
 		{
@@ -1309,7 +1308,12 @@ namespace IconDeveloper
 				this.greenUpDown.ValueChanged -= new System.EventHandler(this.OnRgbValueChanged);
 				this.greenUpDown.Value = this._eyeDropperColor.G;
 				this.greenUpDown.ValueChanged += new System.EventHandler(this.OnRgbValueChanged);
+				this.blueUpDown.ValueChanged -= new System.EventHandler(this.OnRgbValueChanged);
 				this.blueUpDown.Value = this._eyeDropperColor.B;
+				this.blueUpDown.ValueChanged += new System.EventHandler(this.OnRgbValueChanged);
+				this.OnRgbValueChanged(this, EventArgs.Empty);
+				if (colorDisplayBox.Image != null)
+					colorDisplayBox.Image.Dispose();
 				colorDisplayBox.Image = this.CreateColorBitmap(this._eyeDropperColor,
 					colorDisplayBox.Width,
 					colorDisplayBox.Height);

@@ -119,6 +119,24 @@ namespace IconDeveloper.Tests
         }
 
         [Fact]
+        public void EyedropperSampleMovesTheHueBarEvenWhenBlueIsUnchanged()
+        {
+            using (var form = new Form { Size = new Size(640, 600) })
+            {
+                var editor = new ImageColorEditor { Dock = DockStyle.Fill };
+                form.Controls.Add(editor);
+                form.Show();
+                for (int i = 0; i < 20; i++)
+                    Application.DoEvents();
+                // A green with the blue the boxes already show.
+                Color sample = Color.FromArgb(0, 255, (int)Find<NumericUpDown>(editor, "blueUpDown").Value);
+                var dropper = Find<EyeDropper>(editor, "eyeDropper");
+                typeof(EyeDropper).GetProperty("SampleColor").SetValue(dropper, sample);
+                Assert.Equal((int)sample.GetHue(), Find<TrackBar>(editor, "colorSelectionBar").Value);
+            }
+        }
+
+        [Fact]
         public void UpperLeftPixelColourIsReadWhateverThePixelFormat()
         {
             using (var bmp = new Bitmap(2, 1, PixelFormat.Format24bppRgb))
