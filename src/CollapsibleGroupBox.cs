@@ -37,6 +37,8 @@ namespace IconDeveloper
         {
             if (disposing && components != null)
                 components.Dispose();
+            if (disposing)
+                _collapseTimer.Dispose();
 
             base.Dispose(disposing);
         }

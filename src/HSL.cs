@@ -151,7 +151,7 @@ namespace IconDeveloper
 
                 // Alpha is passed through as given, so it must already be on the 0..255 scale that
                 // FromRGB supplies.
-                return Color.FromArgb((int)a, (int)(255.0 * red), (int)(255.0 * green), (int)(255.0 * blue));
+                return Color.FromArgb((int)a, (int)System.Math.Round(255.0 * red), (int)System.Math.Round(255.0 * green), (int)System.Math.Round(255.0 * blue));
                 
             }
         }

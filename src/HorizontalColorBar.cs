@@ -96,7 +96,7 @@ namespace IconDeveloper
 
         public Color[] GetColorsInRange(int beginRange, int endRange)
         {
-            if (beginRange < 0)
+            if (beginRange < 0 || beginRange >= _colors.Count)
                 throw new ArgumentOutOfRangeException("beginRange");
 
             if (endRange > _colors.Count)
@@ -134,6 +134,10 @@ namespace IconDeveloper
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && _colorGradient != null)
+            {
+                _colorGradient.Dispose();
             }
             base.Dispose(disposing);
         }
