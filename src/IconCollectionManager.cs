@@ -449,9 +449,9 @@ namespace IconDeveloper
                         // formats count as 0.
                         int retValBits = (retVal == null) ? 0 : Convert.ToInt32(GetFriendlyBitDepth(retVal.PixelFormat,false));
                         int iiBits = Convert.ToInt32(GetFriendlyBitDepth(ii.PixelFormat,false));
-                        // The current best is replaced when the new image has either a larger
-                        // pixel area or a higher bit depth.
-                        if (retVal == null || (comparer.Width * comparer.Height > retValIcon.Width * retValIcon.Height || iiBits > retValBits))
+                        // The current best is replaced when the new image has a higher bit depth,
+                        // or the same bit depth and a larger pixel area.
+                        if (retVal == null || iiBits > retValBits || (iiBits == retValBits && comparer.Width * comparer.Height > retValIcon.Width * retValIcon.Height))
                             retVal = ii;
                         if (retValIcon != null)
                             retValIcon.Dispose();

@@ -166,17 +166,19 @@ namespace IconDeveloper.Tests
         }
 
         [Fact]
-        public void LargestImageAtHighestBitDepthFollowsAreaOrDepth()
+        public void LargestImageAtHighestBitDepthFollowsDepthThenArea()
         {
             var manager = new IconCollectionManager();
             manager.Add("largest");
             AddImage(manager, 48, PixelFormat.Format8bppIndexed);
             AddImage(manager, 32, PixelFormat.Format32bppArgb);
             AddImage(manager, 16, PixelFormat.Format4bppIndexed);
-            // The later 32-bit image wins by depth although it is smaller; the 4-bit one by neither.
+            // The highest depth comes first, then the largest image of that depth, whatever the order.
             Assert.Same(manager.GetIconAtIndex(0)[1], manager.GetLargestImageAtHighestBitDepth(0));
             AddImage(manager, 256, PixelFormat.Format8bppIndexed);
-            Assert.Same(manager.GetIconAtIndex(0)[3], manager.GetLargestImageAtHighestBitDepth(0));
+            Assert.Same(manager.GetIconAtIndex(0)[1], manager.GetLargestImageAtHighestBitDepth(0));
+            AddImage(manager, 256, PixelFormat.Format32bppArgb);
+            Assert.Same(manager.GetIconAtIndex(0)[4], manager.GetLargestImageAtHighestBitDepth(0));
             Assert.Equal(256, manager.GetLargestImageAtHighestBitDepth(0).Icon.Width);
         }
 
