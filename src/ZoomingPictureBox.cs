@@ -218,7 +218,11 @@ namespace IconDeveloper {
 					}
 
 					Rectangle r = new Rectangle(this.TranslatePointFromScreenToImageCoordinates(new Point(newOffsetX, newOffsetY)), _baseImage.Size);
+					Image replaced = _zoomedImage;
 					_zoomedImage = CreateZoomedBitmap(_currentZoomLevel / 100D, r);
+					if (replaced != _zoomedImage) {
+						replaced.Dispose();
+					}
 
 					this.Refresh();
 				}
@@ -313,7 +317,11 @@ namespace IconDeveloper {
 
 			Rectangle rect = new Rectangle(new Point(offsetX, offsetY), _baseImage.Size);
 			try {
+				Image replaced = _zoomedImage;
 				_zoomedImage = CreateZoomedBitmap(scaleX, rect);
+				if (replaced != null && replaced != _zoomedImage) {
+					replaced.Dispose();
+				}
 			}
 			catch {
 				this.OnResetZoom(this, EventArgs.Empty);
@@ -408,8 +416,8 @@ namespace IconDeveloper {
 
 		/// <summary>
 		/// Case 3 fits the longer side: width to the control width, height to _imageBottomBound.
-		/// For example, a 256 pixel wide image in a 400 pixel control gives 156%. This case reads
-		/// _baseImage, so it must not be null here.
+		/// For example, a 256 pixel wide image in a 400 pixel control gives 156%. Without an image
+		/// this case keeps the current level; setting an image later fits it.
 		/// </summary>
 		private void OnZoomModified(object sender, EventArgs e) {
 			switch (zoomModifierBar.Value) {
@@ -423,6 +431,9 @@ namespace IconDeveloper {
 					_currentZoomLevel = 400;
 					break;
 				case 3:
+					if (_baseImage == null) {
+						break;
+					}
 					if (_baseImage.Width > _baseImage.Height) {
 						_currentZoomLevel = (int)((this.Width / (double)_baseImage.Width) * 100);
 					}

@@ -395,5 +395,32 @@ namespace IconDeveloper.Tests
                 ApplicationState.State.UpdateImageEditorDictionary(new Dictionary<string, string>());
             }
         }
+
+        [Fact]
+        public void ZoomFitWaitsForAnImageAndEachZoomOrPanReplacesThePreviewBitmap()
+        {
+            // A new icon whose image dialog is cancelled: fit is chosen before there is an image.
+            answer = (name, f) => DialogResult.Cancel;
+            Field<ToolStripMenuItem>(main, "newIconToolStripMenuItem1").PerformClick();
+            IconForm form = (IconForm)main.ActiveMdiChild;
+            ZoomingPictureBox zoom = Field<ZoomingPictureBox>(form, "zoomBox");
+            TextBox percent = Field<TextBox>(zoom, "currentZoomLevelText");
+            Field<TrackBar>(zoom, "zoomModifierBar").Value = 3;
+            Field<ToolStripMenuItem>(form, "menu48_32").PerformClick();
+            Assert.NotEqual("100", percent.Text);
+
+            // A typed percentage and a pan of the enlarged image each release the bitmap shown before.
+            Image shown = Field<Image>(zoom, "_zoomedImage");
+            percent.Text = "3000";
+            Assert.Throws<ArgumentException>(() => shown.Width);
+            MethodInfo down = typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic);
+            MethodInfo move = typeof(Control).GetMethod("OnMouseMove", BindingFlags.Instance | BindingFlags.NonPublic);
+            down.Invoke(zoom, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 100, 100, 0) });
+            move.Invoke(zoom, new object[] { new MouseEventArgs(MouseButtons.Left, 0, 101, 101, 0) });
+            shown = Field<Image>(zoom, "_zoomedImage");
+            move.Invoke(zoom, new object[] { new MouseEventArgs(MouseButtons.Left, 0, 130, 130, 0) });
+            Assert.NotSame(shown, Field<Image>(zoom, "_zoomedImage"));
+            Assert.Throws<ArgumentException>(() => shown.Width);
+        }
     }
 }
