@@ -36,6 +36,10 @@ namespace IconDeveloper
         /// pending.
         /// </summary>
         private int _iconImageInEditIndex = -1;
+        /// <summary>
+        /// Watches _editedFile. Replaced by the next edit and disposed with the window.
+        /// </summary>
+        private FileSystemWatcher watchTempFile;
 
         /// <summary>
         /// Base constructor shared by the other two. It attaches the window to the MDI parent and
@@ -1401,7 +1405,8 @@ namespace IconDeveloper
 
         /// <summary>
         /// Writes the selected format to a fresh temp PNG and watches it for writes. Any earlier
-        /// temp file is deleted first. Only the first selected index is used.
+        /// temp file is deleted and its watcher disposed first. Only the first selected index is
+        /// used.
         /// </summary>
         private void GetTempFileToWatch()
         {
@@ -1414,7 +1419,11 @@ namespace IconDeveloper
             }
             _iconImageInEditIndex = this.lstFormats.SelectedIndices[0];
             _editedFile = GetTempBitmap(_iconImageInEditIndex);
-            FileSystemWatcher watchTempFile = new FileSystemWatcher(Path.GetDirectoryName(_editedFile), Path.GetFileName(_editedFile));
+            if (watchTempFile != null)
+            {
+                watchTempFile.Dispose();
+            }
+            watchTempFile = new FileSystemWatcher(Path.GetDirectoryName(_editedFile), Path.GetFileName(_editedFile));
             watchTempFile.NotifyFilter = NotifyFilters.LastWrite | NotifyFilters.Attributes | NotifyFilters.Size | NotifyFilters.LastAccess;
             watchTempFile.SynchronizingObject = this;
             watchTempFile.Changed += new FileSystemEventHandler(OnFileChanged);
@@ -1664,13 +1673,18 @@ namespace IconDeveloper
         }
 
         /// <summary>
-        /// Besides the designer components, the temp file of an unfinished outside edit is deleted.
+        /// Besides the designer components, the temp file's watcher is disposed and the temp file
+        /// of an unfinished outside edit is deleted.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
             {
                 components.Dispose();
+                if (watchTempFile != null)
+                {
+                    watchTempFile.Dispose();
+                }
                 if (!string.IsNullOrEmpty(_editedFile))
                 {
                     if (File.Exists(_editedFile))
