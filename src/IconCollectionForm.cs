@@ -486,11 +486,13 @@ namespace IconDeveloper
                         if (extension.EndsWith(".ico"))
                         {
                             // An .ico file holds a single icon. With one icon the whole collection
-                            // is written. Otherwise exactly one selected icon is written, and
-                            // several are refused.
+                            // is written (then sorted back into the order the list shows).
+                            // Otherwise exactly one selected icon is written, and several are
+                            // refused, leaving the collection unsaved.
                             if (_iconManager.Count == 1)
                             {
                                 _iconManager.Save(openedfile, MultiIconFormat.ICO);
+                                _iconManager.Sort();
                             }
                             else if (this.lstIcons.SelectedIndices.Count == 1)
                             {
@@ -500,6 +502,7 @@ namespace IconDeveloper
                             {
                                 MessageBox.Show(this, Resources.MultipleIconsSaveError,
                                     Resources.SaveError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                return;
                             }
                         }
                         else if (extension.EndsWith(".ip"))
@@ -511,6 +514,7 @@ namespace IconDeveloper
                             {
                                 MessageBox.Show(this, Resources.CanNotSaveIpFilesMessageText, Resources.CanNotSaveIp,
                                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                return;
                             }
                             else
                             {
@@ -538,8 +542,8 @@ namespace IconDeveloper
                             throw new NotSupportedException();
                         }
 
-                        // Saved is set only after a write path has run. This includes the .ico
-                        // branch that only showed an error box and wrote nothing.
+                        // Saved is set only after a write path has run; the branches that
+                        // refused and wrote nothing have returned.
                         _iconManager.Saved = true;
                         _collectionName = Path.GetFileNameWithoutExtension(openedfile);
                     }

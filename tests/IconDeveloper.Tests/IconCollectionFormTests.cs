@@ -411,5 +411,37 @@ namespace IconDeveloper.Tests
                 ApplicationState.State.UpdateImageEditorDictionary(new Dictionary<string, string>());
             }
         }
+
+        [Fact]
+        public void ARefusedSaveLeavesTheLibraryUnsavedAndAnIcoSaveKeepsTheListedOrder()
+        {
+            // Several icons selected for an .ico: nothing is written and the change stays unsaved.
+            IconCollectionForm form = Open(Zip("set.zip", "red.ico", Icon("red", Color.Red, 16), "blue.ico", Icon("blue", Color.Blue, 16)));
+            Click(form, "menu32_8");
+            Select(form, "lstIcons", 0, 1);
+            typed.Enqueue(Path.Combine(dir, "out.ico"));
+            form.SaveAs();
+            Assert.Contains(Resources.SaveError, seen);
+            Assert.False(form.Saved);
+            Assert.Equal("set", form.IconCollectionName);
+
+            // So is a library that did not come from an archive saved as an .ip.
+            IconCollectionForm icl = Open(Data("icons.icl"));
+            Click(icl, "menu96_8");
+            typed.Enqueue(Path.Combine(dir, "icons.ip"));
+            icl.SaveAs();
+            Assert.Contains(Resources.CanNotSaveIp, seen);
+            Assert.False(icl.Saved);
+
+            // The list still names the formats in their order after an .ico is written.
+            IconCollectionForm one = Open(Zip("one.zip", "green.ico", Icon("green", Color.Green, 48)));
+            Click(one, "menu16_4");
+            typed.Enqueue(Path.Combine(dir, "green.ico"));
+            one.SaveAs();
+            Assert.True(one.Saved);
+            Select(one, "lstFormats", 0);
+            Click(one, "btnImageRemove");
+            Assert.Equal(new[] { "16 x 16, 4-bit" }, Items(one, "lstFormats"));
+        }
     }
 }
