@@ -675,9 +675,9 @@ namespace IconDeveloper
         /// <param name="filename">The file to add.</param>
         public void AddIcon(string filename)
         {            
-            // .ico files become one new icon named after the file. .ip archives go through the zip
-            // handler, which also replaces oldzip. Any other file is loaded as a multi-icon
-            // library.
+            // .ico files become one new icon named after the file. .ip and .zip archives go through
+            // the zip handler; its copy becomes oldzip only when there is none yet, so saving keeps
+            // the opened archive's other entries. Any other file is loaded as a multi-icon library.
             if (filename.ToLower().EndsWith(".ico"))
             {
                 // get the IconCollection from the file
@@ -688,7 +688,8 @@ namespace IconDeveloper
             {
                 MultiIcon col = new MultiIcon();
 
-                this.oldzip = ZipFileHandler.OpenZip(filename, col, true);
+                string copy = ZipFileHandler.OpenZip(filename, col, true);
+                if (this.oldzip == null) this.oldzip = copy; else File.Delete(copy);
                _iconManager.AddRange(col);
             }
             else

@@ -443,5 +443,19 @@ namespace IconDeveloper.Tests
             Click(one, "btnImageRemove");
             Assert.Equal(new[] { "16 x 16, 4-bit" }, Items(one, "lstFormats"));
         }
+
+        [Fact]
+        public void AnArchiveAddedToAnOpenedOneLeavesTheOpenedArchivesOtherEntriesToTheSave()
+        {
+            string ip = Zip("theme.ip", "readme.txt", Text("readme.txt", "keep"), "red.ico", Icon("red", Color.Red, 16));
+            IconCollectionForm theme = Open(ip);
+            typed.Enqueue(Zip("more.ip", "other.txt", Text("other.txt", ""), "blue.ico", Icon("blue", Color.Blue, 16)));
+            Click(theme, "btnIconAdd");
+            string saved = Path.Combine(dir, "saved.ip");
+            typed.Enqueue(saved);
+            theme.SaveAs();
+            using (ZipFile zip = new ZipFile(saved))
+                Assert.Equal(new[] { "blue.ico", "readme.txt", "red.ico" }, zip.Cast<ZipEntry>().Select(e => e.Name).OrderBy(n => n));
+        }
     }
 }
