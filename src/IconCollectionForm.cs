@@ -25,6 +25,8 @@ namespace IconDeveloper
         private string openedfile;
         private string _collectionName;
         private int _iconImageInEditIndex;
+        private int _iconInEditIndex;
+        private FileSystemWatcher fsw;
         private bool _dirtyChecked;
 
         private IconCollectionManager _iconManager = new IconCollectionManager();
@@ -236,6 +238,10 @@ namespace IconDeveloper
             if (disposing && components != null)
             {
                 components.Dispose();
+                if (fsw != null)
+                {
+                    fsw.Dispose();
+                }
 
                 // The temp file handed to an outside editor is removed with the form. It is
                 // deleted only on a disposing call.
@@ -1724,11 +1730,17 @@ namespace IconDeveloper
             // OnFileChanged later replaces. It throws if nothing is selected, so callers must
             // check SelectedIndices.Count first, as OnEditWithItemClick does.
             _iconImageInEditIndex = lstFormats.SelectedIndices[0];
+            _iconInEditIndex = this.IconIndex;
             _editedFile = GetTempBitmap(this._iconImageInEditIndex);
 
             // The watcher is scoped to the single temp file. Attributes and LastAccess are watched
             // as well as writes, so one save by an editor can raise several Changed events.
-            FileSystemWatcher fsw = new FileSystemWatcher(Path.GetDirectoryName(_editedFile), Path.GetFileName(_editedFile));
+            // The watcher of an earlier edit is disposed first.
+            if (fsw != null)
+            {
+                fsw.Dispose();
+            }
+            fsw = new FileSystemWatcher(Path.GetDirectoryName(_editedFile), Path.GetFileName(_editedFile));
             fsw.NotifyFilter = NotifyFilters.Attributes | NotifyFilters.Size | NotifyFilters.LastWrite | NotifyFilters.LastAccess;
             fsw.SynchronizingObject = this;
             fsw.Changed += new FileSystemEventHandler(OnFileChanged);
@@ -1758,22 +1770,20 @@ namespace IconDeveloper
             {
                 using (Bitmap image = Image.FromFile(_editedFile) as Bitmap)
                 {
-                    // The edited image replaces the one at the index saved when editing began, not
-                    // the current selection. The icon is still resolved through IconIndex, so
-                    // changing the focused icon while the editor is open redirects the change to
-                    // that icon.
-                    this._iconManager.RemoveIconImageAt(this.IconIndex, this._iconImageInEditIndex);
+                    // The edited image replaces the one at the icon and format indices saved when
+                    // editing began, not the current selection.
+                    this._iconManager.RemoveIconImageAt(this._iconInEditIndex, this._iconImageInEditIndex);
 
                     // The transparent colour is chosen from the pixel format's name. A 32-bit
                     // format such as Format32bppArgb keeps alpha and gets Color.Transparent. Any
                     // other format gets Black, the same rule NewIconFormat and
                     // OnHueShifterPropertyChanged use.
                     Color transparent = image.PixelFormat.ToString().Contains("32") ? Color.Transparent : Color.Black;
-                    this._iconManager.Collection[this.IconIndex].Add(image, transparent);
+                    this._iconManager.Collection[this._iconInEditIndex].Add(image, transparent);
 
                     // Sorting is done after the add, so the new image takes its ordered place and
                     // the list shown by UpdateImages matches the collection order.
-                    this._iconManager.Sort(this.IconIndex);
+                    this._iconManager.Sort(this._iconInEditIndex);
                 }
 
                 this.UpdateImages();

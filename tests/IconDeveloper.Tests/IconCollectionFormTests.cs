@@ -457,5 +457,41 @@ namespace IconDeveloper.Tests
             using (ZipFile zip = new ZipFile(saved))
                 Assert.Equal(new[] { "blue.ico", "readme.txt", "red.ico" }, zip.Cast<ZipEntry>().Select(e => e.Name).OrderBy(n => n));
         }
+
+        [Fact]
+        public void AnEditedImageGoesBackToItsIconWhenAnotherIconIsSelectedMeanwhile()
+        {
+            string green = Path.Combine(dir, "green.png");
+            using (Bitmap b = new Bitmap(16, 16))
+            {
+                using (Graphics g = Graphics.FromImage(b))
+                    g.Clear(Color.Lime);
+                b.Save(green, System.Drawing.Imaging.ImageFormat.Png);
+            }
+            string editor = Text("editor.sh", "#!/bin/sh\nsleep 1\ncp '" + green + "' \"$1\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + editor).WaitForExit();
+            ApplicationState.State.UpdateImageEditorOrderDictionary(new Dictionary<int, string> { { 0, "Stamp" } });
+            ApplicationState.State.UpdateImageEditorDictionary(new Dictionary<string, string> { { "Stamp", editor } });
+            try
+            {
+                IconCollectionForm form = Open(Zip("set.zip", "red.ico", Icon("red", Color.Red, 16), "blue.ico", Icon("blue", Color.Blue, 16)));
+                Select(form, "lstIcons", 1);
+                Select(form, "lstFormats", 0);
+                ToolStripSplitButton edit = Field<ToolStripSplitButton>(form, "editToolStripSplitButton");
+                edit.ShowDropDown();
+                edit.DropDownItems[0].PerformClick();
+                Select(form, "lstIcons", 0);
+
+                SingleIcon blue = form.IconCollectionManager.GetIconAtIndex(1);
+                Pump(() => Middle(blue[0]).ToArgb() == Color.Lime.ToArgb(), 15000);
+                Assert.Equal(Color.Lime.ToArgb(), Middle(blue[0]).ToArgb());
+                Assert.Equal(Color.Red.ToArgb(), Middle(form.IconCollectionManager.GetIconAtIndex(0)[0]).ToArgb());
+            }
+            finally
+            {
+                ApplicationState.State.UpdateImageEditorOrderDictionary(new Dictionary<int, string>());
+                ApplicationState.State.UpdateImageEditorDictionary(new Dictionary<string, string>());
+            }
+        }
     }
 }
