@@ -300,8 +300,9 @@ namespace IconDeveloper
                     filename.EndsWith(".src"))
                 {
                     // Unsupported files are skipped, while supported ones are added one at a time.
-                    // An exception from any file stops the rest.
-                    AddIcon(file);
+                    // A file that fails shows an error without stopping the others.
+                    try { AddIcon(file); }
+                    catch { MessageBox.Show(this, Resources.UnsupportedFileTypeText, Resources.UnsupportedFileType, MessageBoxButtons.OK, MessageBoxIcon.Error); }
                 }
             }
         }

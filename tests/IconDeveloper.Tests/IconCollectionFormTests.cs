@@ -493,5 +493,16 @@ namespace IconDeveloper.Tests
                 ApplicationState.State.UpdateImageEditorDictionary(new Dictionary<string, string>());
             }
         }
+
+        [Fact]
+        public void ADroppedFileWithoutIconsIsReportedAndTheOthersAreAdded()
+        {
+            IconCollectionForm form = Open(Data("icons.icl"));
+            string[] files = { Data("noicons32.dll"), Icon("red", Color.Red, 16) };
+            MethodInfo drop = typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic);
+            drop.Invoke(form, new object[] { new DragEventArgs(new DataObject(DataFormats.FileDrop, files), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None) });
+            Assert.Contains(Resources.UnsupportedFileType, seen);
+            Assert.Equal(new[] { "Sun", "2", "red" }, form.IconCollectionManager.Select(i => i.Name));
+        }
     }
 }
