@@ -25,6 +25,8 @@ namespace IconDeveloper
         private string openedfile;
         private string _collectionName;
         private int _iconImageInEditIndex;
+        private int _iconInEditIndex;
+        private FileSystemWatcher fsw;
         private bool _dirtyChecked;
 
         private IconCollectionManager _iconManager = new IconCollectionManager();
@@ -236,6 +238,10 @@ namespace IconDeveloper
             if (disposing && components != null)
             {
                 components.Dispose();
+                if (fsw != null)
+                {
+                    fsw.Dispose();
+                }
 
                 // The temp file handed to an outside editor is removed with the form. It is
                 // deleted only on a disposing call.
@@ -294,8 +300,9 @@ namespace IconDeveloper
                     filename.EndsWith(".src"))
                 {
                     // Unsupported files are skipped, while supported ones are added one at a time.
-                    // An exception from any file stops the rest.
-                    AddIcon(file);
+                    // A file that fails shows an error without stopping the others.
+                    try { AddIcon(file); }
+                    catch { MessageBox.Show(this, Resources.UnsupportedFileTypeText, Resources.UnsupportedFileType, MessageBoxButtons.OK, MessageBoxIcon.Error); }
                 }
             }
         }
@@ -486,11 +493,13 @@ namespace IconDeveloper
                         if (extension.EndsWith(".ico"))
                         {
                             // An .ico file holds a single icon. With one icon the whole collection
-                            // is written. Otherwise exactly one selected icon is written, and
-                            // several are refused.
+                            // is written (then sorted back into the order the list shows).
+                            // Otherwise exactly one selected icon is written, and several are
+                            // refused, leaving the collection unsaved.
                             if (_iconManager.Count == 1)
                             {
                                 _iconManager.Save(openedfile, MultiIconFormat.ICO);
+                                _iconManager.Sort();
                             }
                             else if (this.lstIcons.SelectedIndices.Count == 1)
                             {
@@ -500,6 +509,7 @@ namespace IconDeveloper
                             {
                                 MessageBox.Show(this, Resources.MultipleIconsSaveError,
                                     Resources.SaveError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                return;
                             }
                         }
                         else if (extension.EndsWith(".ip"))
@@ -511,6 +521,7 @@ namespace IconDeveloper
                             {
                                 MessageBox.Show(this, Resources.CanNotSaveIpFilesMessageText, Resources.CanNotSaveIp,
                                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                return;
                             }
                             else
                             {
@@ -538,8 +549,8 @@ namespace IconDeveloper
                             throw new NotSupportedException();
                         }
 
-                        // Saved is set only after a write path has run. This includes the .ico
-                        // branch that only showed an error box and wrote nothing.
+                        // Saved is set only after a write path has run; the branches that
+                        // refused and wrote nothing have returned.
                         _iconManager.Saved = true;
                         _collectionName = Path.GetFileNameWithoutExtension(openedfile);
                     }
@@ -671,9 +682,9 @@ namespace IconDeveloper
         /// <param name="filename">The file to add.</param>
         public void AddIcon(string filename)
         {            
-            // .ico files become one new icon named after the file. .ip archives go through the zip
-            // handler, which also replaces oldzip. Any other file is loaded as a multi-icon
-            // library.
+            // .ico files become one new icon named after the file. .ip and .zip archives go through
+            // the zip handler; its copy becomes oldzip only when there is none yet, so saving keeps
+            // the opened archive's other entries. Any other file is loaded as a multi-icon library.
             if (filename.ToLower().EndsWith(".ico"))
             {
                 // get the IconCollection from the file
@@ -684,7 +695,8 @@ namespace IconDeveloper
             {
                 MultiIcon col = new MultiIcon();
 
-                this.oldzip = ZipFileHandler.OpenZip(filename, col, true);
+                string copy = ZipFileHandler.OpenZip(filename, col, true);
+                if (this.oldzip == null) this.oldzip = copy; else File.Delete(copy);
                _iconManager.AddRange(col);
             }
             else
@@ -1719,11 +1731,17 @@ namespace IconDeveloper
             // OnFileChanged later replaces. It throws if nothing is selected, so callers must
             // check SelectedIndices.Count first, as OnEditWithItemClick does.
             _iconImageInEditIndex = lstFormats.SelectedIndices[0];
+            _iconInEditIndex = this.IconIndex;
             _editedFile = GetTempBitmap(this._iconImageInEditIndex);
 
             // The watcher is scoped to the single temp file. Attributes and LastAccess are watched
             // as well as writes, so one save by an editor can raise several Changed events.
-            FileSystemWatcher fsw = new FileSystemWatcher(Path.GetDirectoryName(_editedFile), Path.GetFileName(_editedFile));
+            // The watcher of an earlier edit is disposed first.
+            if (fsw != null)
+            {
+                fsw.Dispose();
+            }
+            fsw = new FileSystemWatcher(Path.GetDirectoryName(_editedFile), Path.GetFileName(_editedFile));
             fsw.NotifyFilter = NotifyFilters.Attributes | NotifyFilters.Size | NotifyFilters.LastWrite | NotifyFilters.LastAccess;
             fsw.SynchronizingObject = this;
             fsw.Changed += new FileSystemEventHandler(OnFileChanged);
@@ -1753,22 +1771,20 @@ namespace IconDeveloper
             {
                 using (Bitmap image = Image.FromFile(_editedFile) as Bitmap)
                 {
-                    // The edited image replaces the one at the index saved when editing began, not
-                    // the current selection. The icon is still resolved through IconIndex, so
-                    // changing the focused icon while the editor is open redirects the change to
-                    // that icon.
-                    this._iconManager.RemoveIconImageAt(this.IconIndex, this._iconImageInEditIndex);
+                    // The edited image replaces the one at the icon and format indices saved when
+                    // editing began, not the current selection.
+                    this._iconManager.RemoveIconImageAt(this._iconInEditIndex, this._iconImageInEditIndex);
 
                     // The transparent colour is chosen from the pixel format's name. A 32-bit
                     // format such as Format32bppArgb keeps alpha and gets Color.Transparent. Any
                     // other format gets Black, the same rule NewIconFormat and
                     // OnHueShifterPropertyChanged use.
                     Color transparent = image.PixelFormat.ToString().Contains("32") ? Color.Transparent : Color.Black;
-                    this._iconManager.Collection[this.IconIndex].Add(image, transparent);
+                    this._iconManager.Collection[this._iconInEditIndex].Add(image, transparent);
 
                     // Sorting is done after the add, so the new image takes its ordered place and
                     // the list shown by UpdateImages matches the collection order.
-                    this._iconManager.Sort(this.IconIndex);
+                    this._iconManager.Sort(this._iconInEditIndex);
                 }
 
                 this.UpdateImages();

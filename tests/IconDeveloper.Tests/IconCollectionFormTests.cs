@@ -411,5 +411,98 @@ namespace IconDeveloper.Tests
                 ApplicationState.State.UpdateImageEditorDictionary(new Dictionary<string, string>());
             }
         }
+
+        [Fact]
+        public void ARefusedSaveLeavesTheLibraryUnsavedAndAnIcoSaveKeepsTheListedOrder()
+        {
+            // Several icons selected for an .ico: nothing is written and the change stays unsaved.
+            IconCollectionForm form = Open(Zip("set.zip", "red.ico", Icon("red", Color.Red, 16), "blue.ico", Icon("blue", Color.Blue, 16)));
+            Click(form, "menu32_8");
+            Select(form, "lstIcons", 0, 1);
+            typed.Enqueue(Path.Combine(dir, "out.ico"));
+            form.SaveAs();
+            Assert.Contains(Resources.SaveError, seen);
+            Assert.False(form.Saved);
+            Assert.Equal("set", form.IconCollectionName);
+
+            // So is a library that did not come from an archive saved as an .ip.
+            IconCollectionForm icl = Open(Data("icons.icl"));
+            Click(icl, "menu96_8");
+            typed.Enqueue(Path.Combine(dir, "icons.ip"));
+            icl.SaveAs();
+            Assert.Contains(Resources.CanNotSaveIp, seen);
+            Assert.False(icl.Saved);
+
+            // The list still names the formats in their order after an .ico is written.
+            IconCollectionForm one = Open(Zip("one.zip", "green.ico", Icon("green", Color.Green, 48)));
+            Click(one, "menu16_4");
+            typed.Enqueue(Path.Combine(dir, "green.ico"));
+            one.SaveAs();
+            Assert.True(one.Saved);
+            Select(one, "lstFormats", 0);
+            Click(one, "btnImageRemove");
+            Assert.Equal(new[] { "16 x 16, 4-bit" }, Items(one, "lstFormats"));
+        }
+
+        [Fact]
+        public void AnArchiveAddedToAnOpenedOneLeavesTheOpenedArchivesOtherEntriesToTheSave()
+        {
+            string ip = Zip("theme.ip", "readme.txt", Text("readme.txt", "keep"), "red.ico", Icon("red", Color.Red, 16));
+            IconCollectionForm theme = Open(ip);
+            typed.Enqueue(Zip("more.ip", "other.txt", Text("other.txt", ""), "blue.ico", Icon("blue", Color.Blue, 16)));
+            Click(theme, "btnIconAdd");
+            string saved = Path.Combine(dir, "saved.ip");
+            typed.Enqueue(saved);
+            theme.SaveAs();
+            using (ZipFile zip = new ZipFile(saved))
+                Assert.Equal(new[] { "blue.ico", "readme.txt", "red.ico" }, zip.Cast<ZipEntry>().Select(e => e.Name).OrderBy(n => n));
+        }
+
+        [Fact]
+        public void AnEditedImageGoesBackToItsIconWhenAnotherIconIsSelectedMeanwhile()
+        {
+            string green = Path.Combine(dir, "green.png");
+            using (Bitmap b = new Bitmap(16, 16))
+            {
+                using (Graphics g = Graphics.FromImage(b))
+                    g.Clear(Color.Lime);
+                b.Save(green, System.Drawing.Imaging.ImageFormat.Png);
+            }
+            string editor = Text("editor.sh", "#!/bin/sh\nsleep 1\ncp '" + green + "' \"$1\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + editor).WaitForExit();
+            ApplicationState.State.UpdateImageEditorOrderDictionary(new Dictionary<int, string> { { 0, "Stamp" } });
+            ApplicationState.State.UpdateImageEditorDictionary(new Dictionary<string, string> { { "Stamp", editor } });
+            try
+            {
+                IconCollectionForm form = Open(Zip("set.zip", "red.ico", Icon("red", Color.Red, 16), "blue.ico", Icon("blue", Color.Blue, 16)));
+                Select(form, "lstIcons", 1);
+                Select(form, "lstFormats", 0);
+                ToolStripSplitButton edit = Field<ToolStripSplitButton>(form, "editToolStripSplitButton");
+                edit.ShowDropDown();
+                edit.DropDownItems[0].PerformClick();
+                Select(form, "lstIcons", 0);
+
+                SingleIcon blue = form.IconCollectionManager.GetIconAtIndex(1);
+                Pump(() => Middle(blue[0]).ToArgb() == Color.Lime.ToArgb(), 15000);
+                Assert.Equal(Color.Lime.ToArgb(), Middle(blue[0]).ToArgb());
+                Assert.Equal(Color.Red.ToArgb(), Middle(form.IconCollectionManager.GetIconAtIndex(0)[0]).ToArgb());
+            }
+            finally
+            {
+                ApplicationState.State.UpdateImageEditorOrderDictionary(new Dictionary<int, string>());
+                ApplicationState.State.UpdateImageEditorDictionary(new Dictionary<string, string>());
+            }
+        }
+
+        [Fact]
+        public void ADroppedFileWithoutIconsIsReportedAndTheOthersAreAdded()
+        {
+            IconCollectionForm form = Open(Data("icons.icl"));
+            string[] files = { Data("noicons32.dll"), Icon("red", Color.Red, 16) };
+            MethodInfo drop = typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic);
+            drop.Invoke(form, new object[] { new DragEventArgs(new DataObject(DataFormats.FileDrop, files), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None) });
+            Assert.Contains(Resources.UnsupportedFileType, seen);
+            Assert.Equal(new[] { "Sun", "2", "red" }, form.IconCollectionManager.Select(i => i.Name));
+        }
     }
 }
