@@ -53,17 +53,23 @@ namespace IconDeveloper.Tests
                 Assert.Equal(Color.FromArgb(128, 255, 40, 0).ToArgb(), more.GetPixel(0, 0).ToArgb());
         }
 
+        /// <summary>An editor filling the form, shown and painted: the colour bars make their colour lists when first painted.</summary>
+        static ImageColorEditor ShowEditor(Form form)
+        {
+            var editor = new ImageColorEditor { Dock = DockStyle.Fill };
+            form.Controls.Add(editor);
+            form.Show();
+            for (int i = 0; i < 20; i++)
+                Application.DoEvents();
+            return editor;
+        }
+
         [Fact]
         public void ApplyAfterAChangeMakesTheAdjustedImageTheBaseImage()
         {
             using (var form = new Form { Size = new Size(640, 600) })
             {
-                var editor = new ImageColorEditor { Dock = DockStyle.Fill };
-                form.Controls.Add(editor);
-                form.Show();
-                // The colour bars make their colour lists when they are first painted.
-                for (int i = 0; i < 20; i++)
-                    Application.DoEvents();
+                var editor = ShowEditor(form);
                 var changes = new List<string>();
                 editor.PropertyChanged += (s, e) => changes.Add(e.PropertyName);
                 editor.BaseImage = Pixels(Color.FromArgb(255, 200, 40, 40), Color.FromArgb(255, 40, 200, 40));
@@ -123,11 +129,7 @@ namespace IconDeveloper.Tests
         {
             using (var form = new Form { Size = new Size(640, 600) })
             {
-                var editor = new ImageColorEditor { Dock = DockStyle.Fill };
-                form.Controls.Add(editor);
-                form.Show();
-                for (int i = 0; i < 20; i++)
-                    Application.DoEvents();
+                var editor = ShowEditor(form);
                 // A green with the blue the boxes already show.
                 Color sample = Color.FromArgb(0, 255, (int)Find<NumericUpDown>(editor, "blueUpDown").Value);
                 var dropper = Find<EyeDropper>(editor, "eyeDropper");

@@ -376,8 +376,8 @@ namespace IconDeveloper.Tests
             Assert.False(File.Exists(Path.Combine(dir, "icons.ip")));
         }
 
-        [Fact]
-        public void EditDropDownOffersShellVerbsAndEditorsAndTheEditedImageIsReloaded()
+        /// <summary>An outside editor that reads the image, waits a second and writes a lime square in its place.</summary>
+        string LimeEditor()
         {
             string green = Path.Combine(dir, "green.png");
             using (Bitmap b = new Bitmap(16, 16))
@@ -388,6 +388,13 @@ namespace IconDeveloper.Tests
             }
             string editor = Text("editor.sh", "#!/bin/sh\ncat \"$1\" >/dev/null\nsleep 1\ncp '" + green + "' \"$1\"\n");
             System.Diagnostics.Process.Start("chmod", "+x " + editor).WaitForExit();
+            return editor;
+        }
+
+        [Fact]
+        public void EditDropDownOffersShellVerbsAndEditorsAndTheEditedImageIsReloaded()
+        {
+            string editor = LimeEditor();
             ApplicationState.State.UpdateImageEditorOrderDictionary(new Dictionary<int, string> { { 0, "Stamp" }, { 1, Resources.ShellEditText }, { 2, Resources.ShellOpenText } });
             ApplicationState.State.UpdateImageEditorDictionary(new Dictionary<string, string> { { "Stamp", editor } });
             try
@@ -461,15 +468,7 @@ namespace IconDeveloper.Tests
         [Fact]
         public void AnEditedImageGoesBackToItsIconWhenAnotherIconIsSelectedMeanwhile()
         {
-            string green = Path.Combine(dir, "green.png");
-            using (Bitmap b = new Bitmap(16, 16))
-            {
-                using (Graphics g = Graphics.FromImage(b))
-                    g.Clear(Color.Lime);
-                b.Save(green, System.Drawing.Imaging.ImageFormat.Png);
-            }
-            string editor = Text("editor.sh", "#!/bin/sh\nsleep 1\ncp '" + green + "' \"$1\"\n");
-            System.Diagnostics.Process.Start("chmod", "+x " + editor).WaitForExit();
+            string editor = LimeEditor();
             ApplicationState.State.UpdateImageEditorOrderDictionary(new Dictionary<int, string> { { 0, "Stamp" } });
             ApplicationState.State.UpdateImageEditorDictionary(new Dictionary<string, string> { { "Stamp", editor } });
             try
