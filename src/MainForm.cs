@@ -159,8 +159,8 @@ namespace IconDeveloper
                 // The "created" value marks that the per-user registration below has run. The
                 // block therefore runs once per user, and deleting that value makes it run again
                 // on the next start.
-                object Exists = Registry.GetValue("HKEY_CURRENT_USER\\Software\\Classes\\IconDeveloper", "created", null);
-                if (Exists == null)
+                object created = Registry.GetValue("HKEY_CURRENT_USER\\Software\\Classes\\IconDeveloper", "created", null);
+                if (created == null)
                 {
                     // CreateSubKey opens the key when it already exists, so repeating a path opens
                     // it again instead of failing.
@@ -768,12 +768,12 @@ namespace IconDeveloper
                 else
                 {
                     // open new icon collections
-                    foreach (string temp2 in drop)
+                    foreach (string file in drop)
                     {
                         // The lower-cased copy is used only for the extension test, and Open gets
                         // the original path. This list also accepts ".jif". Raster types other
                         // than .png pass this filter but are refused inside Open.
-                        string temp = temp2.ToLower();
+                        string temp = file.ToLower();
                         if (temp.EndsWith(".png") || temp.EndsWith(".bmp") || temp.EndsWith(".jif") 
                                 || temp.EndsWith(".jpg") || temp.EndsWith(".jpeg") 
                                 || temp.EndsWith(".gif") || temp.EndsWith(".tif") 
@@ -783,7 +783,7 @@ namespace IconDeveloper
                                 || temp.EndsWith(".zip") || temp.EndsWith(".cpl") 
                                 || temp.EndsWith(".ocx") || temp.EndsWith(".src"))
                         {
-                            Open(temp2);
+                            Open(file);
                         }
                     }
                 }
@@ -1105,9 +1105,9 @@ namespace IconDeveloper
                 // the neighbour is Controls[1] and the step goes back one place. For any other
                 // index the neighbour is Controls[index - 1] and the step goes forward. Both cases
                 // rely on mdiClient.Controls order following the MDI window order, so they land on
-                // childToActivate. Despite its name, this value is 1 when index is 0.
-                IntPtr alwaysZero = new IntPtr(index == 0 ? 1 : 0);
-                SendMessage(mdiClient.Handle, WM_MDINEXT, nextControl.Handle, alwaysZero);
+                // childToActivate.
+                IntPtr stepBack = new IntPtr(index == 0 ? 1 : 0);
+                SendMessage(mdiClient.Handle, WM_MDINEXT, nextControl.Handle, stepBack);
                 // Where the message has no MDI effect (Mono), the child is activated directly.
                 childToActivate.Activate();
             }
@@ -1541,9 +1541,9 @@ namespace IconDeveloper
             string icoOpenWithProgIds = classesDir + @".ico\" + openWithProgIds;
             string iclOpenWithProgIds = classesDir + @".icl\" + openWithProgIds;
 
-            string exists = RegistryHelper.FindValueName(icoOpenWithProgIds, "IconDeveloper");
+            string valueName = RegistryHelper.FindValueName(icoOpenWithProgIds, "IconDeveloper");
             // Anything other than the exact name, including null, counts as missing.
-            if (exists != "IconDeveloper")
+            if (valueName != "IconDeveloper")
             {
                 DialogResult result = MessageBox.Show(this, String.Format(Resources.SetDefaultEditorFormat, ".ico"),
                         Resources.AssocWithIcons, MessageBoxButtons.YesNo, MessageBoxIcon.Question,
@@ -1574,8 +1574,8 @@ namespace IconDeveloper
                 }
             }
 
-            exists = RegistryHelper.FindValueName(iclOpenWithProgIds, "IconDeveloper");
-            if (exists != "IconDeveloper")
+            valueName = RegistryHelper.FindValueName(iclOpenWithProgIds, "IconDeveloper");
+            if (valueName != "IconDeveloper")
             {
                 DialogResult result = MessageBox.Show(this, String.Format(Resources.SetDefaultEditorFormat, ".icl"),
                         Resources.AssocWithIconCollections, MessageBoxButtons.YesNo, MessageBoxIcon.Question,
@@ -1663,18 +1663,18 @@ namespace IconDeveloper
         /// </summary>
         private void OnAdd256Click(object sender, EventArgs e)
         {
-            ToolStripMenuItem a = sender as ToolStripMenuItem;
+            ToolStripMenuItem item = sender as ToolStripMenuItem;
             // This assumes the active child is an IIconCollectionForm. OnMdiChildActivate enables
             // the Add Blank Image Format menu only for such a child.
-            IIconCollectionForm f = this.ActiveMdiChild as IIconCollectionForm;
-            if (a.Text.Contains("32"))
-                f.NewIconFormat(256, 256, 32);
-            else if (a.Text.Contains("24"))
-                f.NewIconFormat(256, 256, 24);
-            else if (a.Text.Contains("8"))
-                f.NewIconFormat(256, 256, 8);
+            IIconCollectionForm form = this.ActiveMdiChild as IIconCollectionForm;
+            if (item.Text.Contains("32"))
+                form.NewIconFormat(256, 256, 32);
+            else if (item.Text.Contains("24"))
+                form.NewIconFormat(256, 256, 24);
+            else if (item.Text.Contains("8"))
+                form.NewIconFormat(256, 256, 8);
             else
-                f.NewIconFormat(256, 256, 4);
+                form.NewIconFormat(256, 256, 4);
         }
 
         /// <summary>
@@ -1682,16 +1682,16 @@ namespace IconDeveloper
         /// </summary>
         private void OnAdd128Click(object sender, EventArgs e)
         {
-            ToolStripMenuItem a = sender as ToolStripMenuItem;
-            IIconCollectionForm f = this.ActiveMdiChild as IIconCollectionForm;
-            if (a.Text.Contains("32"))
-                f.NewIconFormat(128, 128, 32);
-            else if (a.Text.Contains("24"))
-                f.NewIconFormat(128, 128, 24);
-            else if (a.Text.Contains("8"))
-                f.NewIconFormat(128, 128, 8);
+            ToolStripMenuItem item = sender as ToolStripMenuItem;
+            IIconCollectionForm form = this.ActiveMdiChild as IIconCollectionForm;
+            if (item.Text.Contains("32"))
+                form.NewIconFormat(128, 128, 32);
+            else if (item.Text.Contains("24"))
+                form.NewIconFormat(128, 128, 24);
+            else if (item.Text.Contains("8"))
+                form.NewIconFormat(128, 128, 8);
             else
-                f.NewIconFormat(128, 128, 4);
+                form.NewIconFormat(128, 128, 4);
         }
 
         /// <summary>
@@ -1699,16 +1699,16 @@ namespace IconDeveloper
         /// </summary>
         private void OnAdd96Click(object sender, EventArgs e)
         {
-            ToolStripMenuItem a = sender as ToolStripMenuItem;
-            IIconCollectionForm f = this.ActiveMdiChild as IIconCollectionForm;
-            if (a.Text.Contains("32"))
-                f.NewIconFormat(96, 96, 32);
-            else if (a.Text.Contains("24"))
-                f.NewIconFormat(96, 96, 24);
-            else if (a.Text.Contains("8"))
-                f.NewIconFormat(96, 96, 8);
+            ToolStripMenuItem item = sender as ToolStripMenuItem;
+            IIconCollectionForm form = this.ActiveMdiChild as IIconCollectionForm;
+            if (item.Text.Contains("32"))
+                form.NewIconFormat(96, 96, 32);
+            else if (item.Text.Contains("24"))
+                form.NewIconFormat(96, 96, 24);
+            else if (item.Text.Contains("8"))
+                form.NewIconFormat(96, 96, 8);
             else
-                f.NewIconFormat(96, 96, 4);
+                form.NewIconFormat(96, 96, 4);
         }
 
         /// <summary>
@@ -1716,16 +1716,16 @@ namespace IconDeveloper
         /// </summary>
         private void OnAdd64Click(object sender, EventArgs e)
         {
-            ToolStripMenuItem a = sender as ToolStripMenuItem;
-            IIconCollectionForm f = this.ActiveMdiChild as IIconCollectionForm;
-            if (a.Text.Contains("32"))
-                f.NewIconFormat(64, 64, 32);
-            else if (a.Text.Contains("24"))
-                f.NewIconFormat(64, 64, 24);
-            else if (a.Text.Contains("8"))
-                f.NewIconFormat(64, 64, 8);
+            ToolStripMenuItem item = sender as ToolStripMenuItem;
+            IIconCollectionForm form = this.ActiveMdiChild as IIconCollectionForm;
+            if (item.Text.Contains("32"))
+                form.NewIconFormat(64, 64, 32);
+            else if (item.Text.Contains("24"))
+                form.NewIconFormat(64, 64, 24);
+            else if (item.Text.Contains("8"))
+                form.NewIconFormat(64, 64, 8);
             else
-                f.NewIconFormat(64, 64, 4);
+                form.NewIconFormat(64, 64, 4);
         }
 
         /// <summary>
@@ -1733,16 +1733,16 @@ namespace IconDeveloper
         /// </summary>
         private void OnAdd48Click(object sender, EventArgs e)
         {
-            ToolStripMenuItem a = sender as ToolStripMenuItem;
-            IIconCollectionForm f = this.ActiveMdiChild as IIconCollectionForm;
-            if (a.Text.Contains("32"))
-                f.NewIconFormat(48, 48, 32);
-            else if (a.Text.Contains("24"))
-                f.NewIconFormat(48, 48, 24);
-            else if (a.Text.Contains("8"))
-                f.NewIconFormat(48, 48, 8);
+            ToolStripMenuItem item = sender as ToolStripMenuItem;
+            IIconCollectionForm form = this.ActiveMdiChild as IIconCollectionForm;
+            if (item.Text.Contains("32"))
+                form.NewIconFormat(48, 48, 32);
+            else if (item.Text.Contains("24"))
+                form.NewIconFormat(48, 48, 24);
+            else if (item.Text.Contains("8"))
+                form.NewIconFormat(48, 48, 8);
             else
-                f.NewIconFormat(48, 48, 4);
+                form.NewIconFormat(48, 48, 4);
         }
 
         /// <summary>
@@ -1750,16 +1750,16 @@ namespace IconDeveloper
         /// </summary>
         private void OnAdd32Click(object sender, EventArgs e)
         {
-            ToolStripMenuItem a = sender as ToolStripMenuItem;
-            IIconCollectionForm f = this.ActiveMdiChild as IIconCollectionForm;
-            if (a.Text.Contains("32"))
-                f.NewIconFormat(32, 32, 32);
-            else if (a.Text.Contains("24"))
-                f.NewIconFormat(32, 32, 24);
-            else if (a.Text.Contains("8"))
-                f.NewIconFormat(32, 32, 8);
+            ToolStripMenuItem item = sender as ToolStripMenuItem;
+            IIconCollectionForm form = this.ActiveMdiChild as IIconCollectionForm;
+            if (item.Text.Contains("32"))
+                form.NewIconFormat(32, 32, 32);
+            else if (item.Text.Contains("24"))
+                form.NewIconFormat(32, 32, 24);
+            else if (item.Text.Contains("8"))
+                form.NewIconFormat(32, 32, 8);
             else
-                f.NewIconFormat(32, 32, 4);
+                form.NewIconFormat(32, 32, 4);
         }
 
         /// <summary>
@@ -1767,16 +1767,16 @@ namespace IconDeveloper
         /// </summary>
         private void OnAdd24Click(object sender, EventArgs e)
         {
-            ToolStripMenuItem a = sender as ToolStripMenuItem;
-            IIconCollectionForm f = this.ActiveMdiChild as IIconCollectionForm;
-            if (a.Text.Contains("32"))
-                f.NewIconFormat(24, 24, 32);
-            else if (a.Text.Contains("24"))
-                f.NewIconFormat(24, 24, 24);
-            else if (a.Text.Contains("8"))
-                f.NewIconFormat(24, 24, 8);
+            ToolStripMenuItem item = sender as ToolStripMenuItem;
+            IIconCollectionForm form = this.ActiveMdiChild as IIconCollectionForm;
+            if (item.Text.Contains("32"))
+                form.NewIconFormat(24, 24, 32);
+            else if (item.Text.Contains("24"))
+                form.NewIconFormat(24, 24, 24);
+            else if (item.Text.Contains("8"))
+                form.NewIconFormat(24, 24, 8);
             else
-                f.NewIconFormat(24, 24, 4);
+                form.NewIconFormat(24, 24, 4);
         }
 
         /// <summary>
@@ -1784,16 +1784,16 @@ namespace IconDeveloper
         /// </summary>
         private void OnAdd16Click(object sender, EventArgs e)
         {
-            ToolStripMenuItem a = sender as ToolStripMenuItem;
-            IIconCollectionForm f = this.ActiveMdiChild as IIconCollectionForm;
-            if (a.Text.Contains("32"))
-                f.NewIconFormat(16, 16, 32);
-            else if (a.Text.Contains("24"))
-                f.NewIconFormat(16, 16, 24);
-            else if (a.Text.Contains("8"))
-                f.NewIconFormat(16, 16, 8);
+            ToolStripMenuItem item = sender as ToolStripMenuItem;
+            IIconCollectionForm form = this.ActiveMdiChild as IIconCollectionForm;
+            if (item.Text.Contains("32"))
+                form.NewIconFormat(16, 16, 32);
+            else if (item.Text.Contains("24"))
+                form.NewIconFormat(16, 16, 24);
+            else if (item.Text.Contains("8"))
+                form.NewIconFormat(16, 16, 8);
             else
-                f.NewIconFormat(16, 16, 4);
+                form.NewIconFormat(16, 16, 4);
         }
 
         private void OnPreferencesClick(object sender, EventArgs e)
