@@ -267,7 +267,7 @@ namespace IconDeveloper
 
                 // The result code is not checked. If the buffer stays empty, the combined path is
                 // relative, normally fails Directory.Exists, and the stored location stays in use.
-                SHGetFolderPathWrapper.SHGetFolderPath(this.Handle, folder, IntPtr.Zero, 0, path);
+                SHGetFolderPathWrapper.SHGetFolderPath(this.Handle, folder, IntPtr.Zero, SHGetFolderPathWrapper.SHGFP_TYPE_CURRENT, path);
                 string commonPath = System.IO.Path.Combine(path.ToString(), Resources.DefaultIconPackagerPackageLocation);
                 if (Directory.Exists(commonPath))
                 {
@@ -691,7 +691,7 @@ namespace IconDeveloper
                         // Progress is reported before the finished file is counted. Four files
                         // give 0, 25, 50 and 75, and the bar is hidden after the completion
                         // message instead of reaching 100.
-                        this.UpdateProgressBar((int)(((float)x / (float)extractDialog.FileNames.Length) * 100));
+                        this.UpdateProgressBar((int)(((float)x / extractDialog.FileNames.Length) * 100));
                     }
 
 
@@ -1523,7 +1523,7 @@ namespace IconDeveloper
                 this.CheckRegistry();
 
             // Display the splash screen on startup if we're not being called from the shell.
-            if (ApplicationState.State.ShowSplashScreenOnStartup && _openingFromCommand == false)
+            if (ApplicationState.State.ShowSplashScreenOnStartup && !_openingFromCommand)
                 this.DisplaySplashScreen();
         }
 
