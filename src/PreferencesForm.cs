@@ -497,8 +497,8 @@ namespace IconDeveloper
             // browsing and removing are locked for them.
             this.textEditorName.Enabled = this.textExeFile.Enabled =
                 this.btnBrowse.Enabled = this.btnRemove.Enabled =
-                !(this.textEditorName.Text == Properties.Resources.ShellEditText) &&
-                !(this.textEditorName.Text == Properties.Resources.ShellOpenText);
+                this.textEditorName.Text != Properties.Resources.ShellEditText &&
+                this.textEditorName.Text != Properties.Resources.ShellOpenText;
         }
 
         /// <summary>
@@ -619,10 +619,7 @@ namespace IconDeveloper
                     count++;
             }
             
-            if (count > 1)
-                return true;
-            else
-                return false;
+            return count > 1;
         }
 
         /// <summary>
