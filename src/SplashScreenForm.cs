@@ -95,11 +95,11 @@ namespace IconDeveloper
         {
             base.OnMouseMove(e);
 
-            bool _lastHover = _hovering;
+            bool lastHover = _hovering;
             _hovering = _xBounds.Contains(e.Location);
 
             // Repaints when the hover state flips, and on every move while hovering.
-            if (_lastHover != _hovering || _hovering)
+            if (lastHover != _hovering || _hovering)
             {
                 this.Invalidate(_xBounds);
             }
@@ -109,22 +109,22 @@ namespace IconDeveloper
         {
             base.OnPaint(e);
 
-            Rectangle _imageArea = Rectangle.Empty;
+            Rectangle imageArea = Rectangle.Empty;
 
             if (_hovering)
             {
                 // While hovering, the third frame is drawn (x = 2 * frame width).
-                _imageArea = new Rectangle(new Point(2 * _xImageSize.Width, 0), _xImageSize);
+                imageArea = new Rectangle(new Point(2 * _xImageSize.Width, 0), _xImageSize);
             }
             else
             {
                 // Otherwise the second frame is drawn. The first frame is never drawn here.
-                _imageArea = new Rectangle(new Point(_xImageSize.Width, 0), _xImageSize);
+                imageArea = new Rectangle(new Point(_xImageSize.Width, 0), _xImageSize);
             }
 
             // The image list hands out a new copy on each read.
             using (Image close = closeImageList.Images["close"])
-                e.Graphics.DrawImage(close, _xBounds, _imageArea, GraphicsUnit.Pixel);
+                e.Graphics.DrawImage(close, _xBounds, imageArea, GraphicsUnit.Pixel);
         }
 
         #endregion
