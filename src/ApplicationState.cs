@@ -169,14 +169,14 @@ namespace IconDeveloper
         /// Changes only the order. The editor dictionary is not rebuilt, but on the next start only
         /// editors named here are loaded.
         /// </summary>
-        internal void UpdateImageEditorOrderDictionary(IEnumerable<KeyValuePair<int, string>> nwo)
+        internal void UpdateImageEditorOrderDictionary(IEnumerable<KeyValuePair<int, string>> newOrder)
         {
-            // Both copies are cleared before refilling. A duplicate key in nwo throws from Add
+            // Both copies are cleared before refilling. A duplicate key in newOrder throws from Add
             // partway through, leaving both partly filled and unsaved.
             _imageEditorOrderDictionary.Clear();
             global::IconDeveloper.Properties.Settings.Default.ImageEditorOrder.Clear();
 
-            foreach (KeyValuePair<int, string> kvp in nwo)
+            foreach (KeyValuePair<int, string> kvp in newOrder)
             {
                 _imageEditorOrderDictionary.Add(kvp.Key, kvp.Value);
                 global::IconDeveloper.Properties.Settings.Default.ImageEditorOrder.Add(kvp.Key, kvp.Value);
