@@ -39,15 +39,12 @@ namespace IconDeveloper
             // is not picked up once a path is stored.
             if (string.IsNullOrEmpty(_iconPackagerThemePath))
             {
-                string regValue;
                 try
                 {
                     object val = RegistryHelper.GetRegistryKeyValue("HKEY_LOCAL_MACHINE\\Software\\Stardock\\ObjectDesktop\\IconPackager", "ThemePath", string.Empty);
                     // A missing value becomes an empty string, which Directory.Exists reports as
                     // false.
-                    regValue = val != null ? val.ToString() : string.Empty;
-
-                    _iconPackagerThemePath = regValue;
+                    _iconPackagerThemePath = val != null ? val.ToString() : string.Empty;
                 }
                 catch (System.Exception e)
                 {

@@ -9,8 +9,7 @@ namespace IconDeveloper
         {
             // The key must begin with a hive name such as HKEY_CURRENT_USER. This returns null if
             // the key is absent, and defaultValue if only the value is absent.
-            var value = Registry.GetValue(key, valueName, defaultValue);
-            return value;
+            return Registry.GetValue(key, valueName, defaultValue);
         }
 
         public static void SetRegistryKeyValue(string key, string valueName, object value)
