@@ -67,7 +67,7 @@ namespace IconDeveloper
 
             // With Width 200, LeftBound 0.25 and RightBound 0.75, the span starts at x 50 and is
             // 100 wide.
-            RectangleF rect = new RectangleF((float)(_leftBound * Width), 0f, (float)((_rightBound - _leftBound) * Width), (float)Height);
+            RectangleF rect = new RectangleF(_leftBound * Width, 0f, (_rightBound - _leftBound) * Width, Height);
 
             using (SolidBrush brush = new SolidBrush(_trackingBarColor))
             {
