@@ -274,24 +274,24 @@ namespace IconDeveloper {
 			}
 
 			// Keep image centered as we zoom
-			double scaleX = _currentZoomLevel / 100D;
+			double scale = _currentZoomLevel / 100D;
 			int offsetX = 0;
 			int offsetY = 0;
 			// The origin is converted to screen pixels and the centring offset is removed. For
 			// example, location 40 at 200% gives 80. With bounds X of 20, the offset is (80 - 20)
 			// / 2 = 30.
 			if (_imageLocation.X > 0 || _imageLocation.Y > 0) {
-				int actualOffsetX = _imageLocation.X > 0 ? (int)(_imageLocation.X * scaleX) : 0;
-				int actualOffsetY = _imageLocation.Y > 0 ? (int)(_imageLocation.Y * scaleX) : 0;
+				int actualOffsetX = _imageLocation.X > 0 ? (int)(_imageLocation.X * scale) : 0;
+				int actualOffsetY = _imageLocation.Y > 0 ? (int)(_imageLocation.Y * scale) : 0;
 
 				if (_imageBounds.X == actualOffsetX) {
 					offsetX = _imageLocation.X;
 				}
 				else if (actualOffsetX > 0) {
-					offsetX = (int)((actualOffsetX - _imageBounds.X) / scaleX);
+					offsetX = (int)((actualOffsetX - _imageBounds.X) / scale);
 				}
 				else if (_imageLocation.X > 0) {
-					offsetX = (int)(_imageBounds.X / scaleX);
+					offsetX = (int)(_imageBounds.X / scale);
 				}
 				else {
 					offsetX = 0;
@@ -301,10 +301,10 @@ namespace IconDeveloper {
 					offsetY = _imageLocation.Y;
 				}
 				else if (actualOffsetY > 0) {
-					offsetY = (int)((actualOffsetY - _imageBounds.Y) / scaleX);
+					offsetY = (int)((actualOffsetY - _imageBounds.Y) / scale);
 				}
 				else if (_imageLocation.Y > 0) {
-					offsetY = (int)(_imageBounds.Y / scaleX);
+					offsetY = (int)(_imageBounds.Y / scale);
 				}
 				else {
 					offsetY = 0;
@@ -318,7 +318,7 @@ namespace IconDeveloper {
 			Rectangle rect = new Rectangle(new Point(offsetX, offsetY), _baseImage.Size);
 			try {
 				Image replaced = _zoomedImage;
-				_zoomedImage = CreateZoomedBitmap(scaleX, rect);
+				_zoomedImage = CreateZoomedBitmap(scale, rect);
 				if (replaced != null && replaced != _zoomedImage) {
 					replaced.Dispose();
 				}
