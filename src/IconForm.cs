@@ -113,19 +113,19 @@ namespace IconDeveloper
                     throw new ArgumentNullException("filename");
                 }
                 openedfile = filename;
-                MultiIcon off = new MultiIcon();
-                off.Load(filename);
+                MultiIcon multiIcon = new MultiIcon();
+                multiIcon.Load(filename);
                 // The file name (without folder) becomes the icon name. IconCollectionName and the
                 // save dialog default both read it.
-                off[0].Name = Path.GetFileName(filename);
-                saveIconDialog.FileName = off[0].Name;
-                _iconManager.Add(off[0], 0);
+                multiIcon[0].Name = Path.GetFileName(filename);
+                saveIconDialog.FileName = multiIcon[0].Name;
+                _iconManager.Add(multiIcon[0], 0);
                 // A freshly loaded file counts as saved, so closing right away does not ask to
                 // save.
                 _iconManager.Saved = true;
                 // The loader's own list is emptied once its first icon has been handed to the
                 // manager.
-                off.Clear();
+                multiIcon.Clear();
                 UpdateImages();
                 this.Text = string.Format(Resources.IconFormTitleFormat, filename);
             }
