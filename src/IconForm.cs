@@ -638,17 +638,17 @@ namespace IconDeveloper
             _dirtyChecked = true;
             if (hueShifter.Dirty)
             {
-                DialogResult d = MessageBox.Show(
+                DialogResult result = MessageBox.Show(
                     this, 
                     String.Format(Resources.UnappliedColoringChangesFormatText, IconCollectionName), 
                     Resources.UnappliedColoringChanges, 
                     MessageBoxButtons.YesNoCancel, 
                     MessageBoxIcon.Question);
-                if (d == DialogResult.Yes)
+                if (result == DialogResult.Yes)
                 {
                     hueShifter.Apply();
                 }
-                else if (d == DialogResult.Cancel)
+                else if (result == DialogResult.Cancel)
                 {
                     return false;
                 }              
