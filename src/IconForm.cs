@@ -1268,12 +1268,12 @@ namespace IconDeveloper
                 string name = _iconManager.GetIconAtIndex(0).Name;
                 _iconManager.Clear();
                 _iconManager.Add(name);
-                foreach (ImageFormatEntry keyValue in keyValues.Keys)
+                foreach (ImageFormatEntry formatEntry in keyValues.Keys)
                 {
                     // Depths whose short name contains "32" keep real transparency. All others use
                     // black as the transparent colour.
-                    Color transparentColor = (keyValue.BitDepth.Contains("32")) ? Color.Transparent : Color.Black;
-                    _iconManager.Add(0, IconCreator.CreateIconImage(masterImage, keyValues[keyValue], keyValue.Size), transparentColor);
+                    Color transparentColor = (formatEntry.BitDepth.Contains("32")) ? Color.Transparent : Color.Black;
+                    _iconManager.Add(0, IconCreator.CreateIconImage(masterImage, keyValues[formatEntry], formatEntry.Size), transparentColor);
                 }
                 UpdateImages();
             }
