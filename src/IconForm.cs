@@ -216,7 +216,7 @@ namespace IconDeveloper
                 imglstFormats.Images.Clear();
                 // Saving and exporting stay off from design time until the first rebuild. This
                 // turns them on once and leaves them on.
-                if (btnSave.Enabled==false)
+                if (!btnSave.Enabled)
                 {
                     ApplicationState.State.SaveEnabled = true;
                     btnSave.Enabled = true;
