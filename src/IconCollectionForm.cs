@@ -58,7 +58,7 @@ namespace IconDeveloper
             {
                 // 260 characters is the classic MAX_PATH buffer that SHGetFolderPath fills.
                 StringBuilder sb = new StringBuilder(260);
-                SHGetFolderPathWrapper.SHGetFolderPath(IntPtr.Zero, CSIDL.CSIDL_COMMON_DOCUMENTS, IntPtr.Zero, 0, sb);
+                SHGetFolderPathWrapper.SHGetFolderPath(IntPtr.Zero, CSIDL.CSIDL_COMMON_DOCUMENTS, IntPtr.Zero, SHGetFolderPathWrapper.SHGFP_TYPE_CURRENT, sb);
                 string directory = Path.Combine(sb.ToString(), Resources.DefaultIconPackagerPackageLocation);
 
                 // If the common folder does not exist, openSet and saveSet stay true and the

@@ -65,7 +65,7 @@ namespace IconDeveloper
                 // writes into.
                 StringBuilder commonDocuments = new StringBuilder(260);
                 SHGetFolderPathWrapper.SHGetFolderPath(IntPtr.Zero,
-                    CSIDL.CSIDL_COMMON_DOCUMENTS, IntPtr.Zero, 0, commonDocuments);
+                    CSIDL.CSIDL_COMMON_DOCUMENTS, IntPtr.Zero, SHGetFolderPathWrapper.SHGFP_TYPE_CURRENT, commonDocuments);
                 string iconPackageFolder = Path.Combine(commonDocuments.ToString(), IconDeveloper.Properties.Resources.DefaultIconPackagerPackageLocation);
                 // When the package folder does not exist, neither dialog's InitialDirectory is
                 // assigned in this branch.
