@@ -374,7 +374,7 @@ namespace IconDeveloper
                 ApplicationState.State.ClearActiveFiles();
             }
 
-            SingleIcon collection;
+            SingleIcon icon;
             {
                 ListView.SelectedIndexCollection selectedIcons = new ListView.SelectedIndexCollection(lstIcons);
                 {
@@ -384,12 +384,12 @@ namespace IconDeveloper
                     foreach (int current in indexArray)
                     {
                         /// save the current icon
-                        collection = _iconManager.GetIconAtIndex(current);
+                        icon = _iconManager.GetIconAtIndex(current);
                         // The file name comes from the icon name. Two selected icons with the same
                         // name write the same file, and the second overwrites the first while both
                         // paths are added to the active list.
-                        collection.Save(Application.StartupPath + "\\" + collection.Name + ".ico");
-                        ApplicationState.State.AddActiveFile(Application.StartupPath + "\\" + collection.Name + ".ico");
+                        icon.Save(Application.StartupPath + "\\" + icon.Name + ".ico");
+                        ApplicationState.State.AddActiveFile(Application.StartupPath + "\\" + icon.Name + ".ico");
                     }
 
                     // The clipboard gets the full active-file list. That list was cleared above,
@@ -688,8 +688,8 @@ namespace IconDeveloper
             if (filename.ToLower().EndsWith(".ico"))
             {
                 // get the IconCollection from the file
-                SingleIcon collection = _iconManager.Add(Path.GetFileNameWithoutExtension(filename));
-                collection.Load(filename);
+                SingleIcon icon = _iconManager.Add(Path.GetFileNameWithoutExtension(filename));
+                icon.Load(filename);
             }
             else if (filename.ToLower().EndsWith(".ip") || filename.ToLower().EndsWith(".zip"))
             {
