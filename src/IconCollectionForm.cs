@@ -1029,17 +1029,17 @@ namespace IconDeveloper
             if(lstFormats.Items.Count > 0 && indexArray.Length > 0)
             {
                 int index=0;
-                // After the reverse, i is the lowest removed index. The previous format is
-                // selected, or index 0 when i is 0. For example, removing format 3 of 5 selects
-                // index 2.
-                int i = indexArray[indexArray.Length-1];
-                if(i > lstFormats.Items.Count)
+                // After the reverse, minIndex is the lowest removed index. The previous format is
+                // selected, or index 0 when minIndex is 0. For example, removing format 3 of 5
+                // selects index 2.
+                int minIndex = indexArray[indexArray.Length-1];
+                if(minIndex > lstFormats.Items.Count)
                 {
                     index = lstFormats.Items.Count - 1;
                 }
-                else if(i > 0)
+                else if(minIndex > 0)
                 {
-                    index = i - 1; 
+                    index = minIndex - 1; 
                 } 
                 lstFormats.Items[index].Selected = true;
                 lstFormats.Items[index].Focused = true;
