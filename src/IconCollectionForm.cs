@@ -1060,20 +1060,20 @@ namespace IconDeveloper
                 if(openIconDialog.ShowDialog() == DialogResult.OK)
                 {
                     IconGenerationForm frmGen = null;
-                    using (MemoryStream s = new MemoryStream())
+                    using (MemoryStream tempStream = new MemoryStream())
                     {
-                        using (FileStream sr = new FileStream(openIconDialog.FileName, FileMode.Open, FileAccess.Read, FileShare.Read))
+                        using (FileStream openIconStream = new FileStream(openIconDialog.FileName, FileMode.Open, FileAccess.Read, FileShare.Read))
                         {
-                            sr.Seek(0, SeekOrigin.Begin);
-                            while (sr.Position < sr.Length)
+                            openIconStream.Seek(0, SeekOrigin.Begin);
+                            while (openIconStream.Position < openIconStream.Length)
                             {
                                 // The file is copied one byte at a time into the stream. ReadByte
                                 // returns -1 only past the end, and the loop stops before that.
-                                s.WriteByte((byte)sr.ReadByte());
+                                tempStream.WriteByte((byte)openIconStream.ReadByte());
                             }
                         }
 
-                        frmGen = new IconGenerationForm(s, Path.GetFileNameWithoutExtension(openIconDialog.FileName), this);
+                        frmGen = new IconGenerationForm(tempStream, Path.GetFileNameWithoutExtension(openIconDialog.FileName), this);
                         if(frmGen.ShowDialog() == DialogResult.OK)
                         {
                             ApplicationState.State.OpenFileLocation = Path.GetDirectoryName(openIconDialog.FileName);
