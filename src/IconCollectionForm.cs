@@ -1309,9 +1309,9 @@ namespace IconDeveloper
             }
             else if (Clipboard.ContainsFileDropList())
             {
-                foreach (var fl in Clipboard.GetFileDropList())
+                foreach (var fileName in Clipboard.GetFileDropList())
                 {
-                    try { AddIcon(fl); }
+                    try { AddIcon(fileName); }
                     catch { MessageBox.Show(this, Resources.UnsupportedFileTypeText, Resources.UnsupportedFileType, MessageBoxButtons.OK, MessageBoxIcon.Error); }
                 }
             }
