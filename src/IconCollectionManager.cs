@@ -481,23 +481,23 @@ namespace IconDeveloper
         {
             // The table maps lower-cased extensions to case numbers for the switch below. Adding
             // an extension needs both an entry here and a case there.
-            var d = new System.Collections.Generic.Dictionary<string, int>(7);
-            d.Add( "ico",0);
-            d.Add("cpl", 1);
-            d.Add("dll", 2);
-            d.Add("exe",3);
-            d.Add( "ocx",4);
-            d.Add("src",5);
-            d.Add("icl",6);
+            var extensionCases = new System.Collections.Generic.Dictionary<string, int>(7);
+            extensionCases.Add( "ico",0);
+            extensionCases.Add("cpl", 1);
+            extensionCases.Add("dll", 2);
+            extensionCases.Add("exe",3);
+            extensionCases.Add( "ocx",4);
+            extensionCases.Add("src",5);
+            extensionCases.Add("icl",6);
             // Unknown extensions, and "icl" itself, fall back to ICL.
             MultiIconFormat retVal = MultiIconFormat.ICL; // default : .icl
             // Every dot is removed, not just a leading one. ".ICO" gives "ico", while "a.ico"
             // gives "aico" and so falls back to ICL. A null extension throws on ToLower.
             string key = extension.ToLower().Replace(".", string.Empty);
-            if (d.ContainsKey(key))
+            if (extensionCases.ContainsKey(key))
             {
 
-                switch (d[key])
+                switch (extensionCases[key])
                 {
                     case 0: //"ico":
                         retVal = MultiIconFormat.ICO;
