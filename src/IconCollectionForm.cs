@@ -58,7 +58,7 @@ namespace IconDeveloper
             {
                 // 260 characters is the classic MAX_PATH buffer that SHGetFolderPath fills.
                 StringBuilder sb = new StringBuilder(260);
-                SHGetFolderPathWrapper.SHGetFolderPath(IntPtr.Zero, CSIDL.CSIDL_COMMON_DOCUMENTS, IntPtr.Zero, 0, sb);
+                SHGetFolderPathWrapper.SHGetFolderPath(IntPtr.Zero, CSIDL.CSIDL_COMMON_DOCUMENTS, IntPtr.Zero, SHGetFolderPathWrapper.SHGFP_TYPE_CURRENT, sb);
                 string directory = Path.Combine(sb.ToString(), Resources.DefaultIconPackagerPackageLocation);
 
                 // If the common folder does not exist, openSet and saveSet stay true and the
@@ -374,7 +374,7 @@ namespace IconDeveloper
                 ApplicationState.State.ClearActiveFiles();
             }
 
-            SingleIcon collection;
+            SingleIcon icon;
             {
                 ListView.SelectedIndexCollection selectedIcons = new ListView.SelectedIndexCollection(lstIcons);
                 {
@@ -384,12 +384,12 @@ namespace IconDeveloper
                     foreach (int current in indexArray)
                     {
                         /// save the current icon
-                        collection = _iconManager.GetIconAtIndex(current);
+                        icon = _iconManager.GetIconAtIndex(current);
                         // The file name comes from the icon name. Two selected icons with the same
                         // name write the same file, and the second overwrites the first while both
                         // paths are added to the active list.
-                        collection.Save(Application.StartupPath + "\\" + collection.Name + ".ico");
-                        ApplicationState.State.AddActiveFile(Application.StartupPath + "\\" + collection.Name + ".ico");
+                        icon.Save(Application.StartupPath + "\\" + icon.Name + ".ico");
+                        ApplicationState.State.AddActiveFile(Application.StartupPath + "\\" + icon.Name + ".ico");
                     }
 
                     // The clipboard gets the full active-file list. That list was cleared above,
@@ -688,8 +688,8 @@ namespace IconDeveloper
             if (filename.ToLower().EndsWith(".ico"))
             {
                 // get the IconCollection from the file
-                SingleIcon collection = _iconManager.Add(Path.GetFileNameWithoutExtension(filename));
-                collection.Load(filename);
+                SingleIcon icon = _iconManager.Add(Path.GetFileNameWithoutExtension(filename));
+                icon.Load(filename);
             }
             else if (filename.ToLower().EndsWith(".ip") || filename.ToLower().EndsWith(".zip"))
             {
@@ -1029,17 +1029,17 @@ namespace IconDeveloper
             if(lstFormats.Items.Count > 0 && indexArray.Length > 0)
             {
                 int index=0;
-                // After the reverse, i is the lowest removed index. The previous format is
-                // selected, or index 0 when i is 0. For example, removing format 3 of 5 selects
-                // index 2.
-                int i = indexArray[indexArray.Length-1];
-                if(i > lstFormats.Items.Count)
+                // After the reverse, minIndex is the lowest removed index. The previous format is
+                // selected, or index 0 when minIndex is 0. For example, removing format 3 of 5
+                // selects index 2.
+                int minIndex = indexArray[indexArray.Length-1];
+                if(minIndex > lstFormats.Items.Count)
                 {
                     index = lstFormats.Items.Count - 1;
                 }
-                else if(i > 0)
+                else if(minIndex > 0)
                 {
-                    index = i - 1; 
+                    index = minIndex - 1; 
                 } 
                 lstFormats.Items[index].Selected = true;
                 lstFormats.Items[index].Focused = true;
@@ -1060,20 +1060,20 @@ namespace IconDeveloper
                 if(openIconDialog.ShowDialog() == DialogResult.OK)
                 {
                     IconGenerationForm frmGen = null;
-                    using (MemoryStream s = new MemoryStream())
+                    using (MemoryStream tempStream = new MemoryStream())
                     {
-                        using (FileStream sr = new FileStream(openIconDialog.FileName, FileMode.Open, FileAccess.Read, FileShare.Read))
+                        using (FileStream openIconStream = new FileStream(openIconDialog.FileName, FileMode.Open, FileAccess.Read, FileShare.Read))
                         {
-                            sr.Seek(0, SeekOrigin.Begin);
-                            while (sr.Position < sr.Length)
+                            openIconStream.Seek(0, SeekOrigin.Begin);
+                            while (openIconStream.Position < openIconStream.Length)
                             {
                                 // The file is copied one byte at a time into the stream. ReadByte
                                 // returns -1 only past the end, and the loop stops before that.
-                                s.WriteByte((byte)sr.ReadByte());
+                                tempStream.WriteByte((byte)openIconStream.ReadByte());
                             }
                         }
 
-                        frmGen = new IconGenerationForm(s, Path.GetFileNameWithoutExtension(openIconDialog.FileName), this);
+                        frmGen = new IconGenerationForm(tempStream, Path.GetFileNameWithoutExtension(openIconDialog.FileName), this);
                         if(frmGen.ShowDialog() == DialogResult.OK)
                         {
                             ApplicationState.State.OpenFileLocation = Path.GetDirectoryName(openIconDialog.FileName);
@@ -1309,9 +1309,9 @@ namespace IconDeveloper
             }
             else if (Clipboard.ContainsFileDropList())
             {
-                foreach (var fl in Clipboard.GetFileDropList())
+                foreach (var fileName in Clipboard.GetFileDropList())
                 {
-                    try { AddIcon(fl); }
+                    try { AddIcon(fileName); }
                     catch { MessageBox.Show(this, Resources.UnsupportedFileTypeText, Resources.UnsupportedFileType, MessageBoxButtons.OK, MessageBoxIcon.Error); }
                 }
             }

@@ -65,7 +65,7 @@ namespace IconDeveloper
                 // writes into.
                 StringBuilder commonDocuments = new StringBuilder(260);
                 SHGetFolderPathWrapper.SHGetFolderPath(IntPtr.Zero,
-                    CSIDL.CSIDL_COMMON_DOCUMENTS, IntPtr.Zero, 0, commonDocuments);
+                    CSIDL.CSIDL_COMMON_DOCUMENTS, IntPtr.Zero, SHGetFolderPathWrapper.SHGFP_TYPE_CURRENT, commonDocuments);
                 string iconPackageFolder = Path.Combine(commonDocuments.ToString(), IconDeveloper.Properties.Resources.DefaultIconPackagerPackageLocation);
                 // When the package folder does not exist, neither dialog's InitialDirectory is
                 // assigned in this branch.
@@ -113,19 +113,19 @@ namespace IconDeveloper
                     throw new ArgumentNullException("filename");
                 }
                 openedfile = filename;
-                MultiIcon off = new MultiIcon();
-                off.Load(filename);
+                MultiIcon multiIcon = new MultiIcon();
+                multiIcon.Load(filename);
                 // The file name (without folder) becomes the icon name. IconCollectionName and the
                 // save dialog default both read it.
-                off[0].Name = Path.GetFileName(filename);
-                saveIconDialog.FileName = off[0].Name;
-                _iconManager.Add(off[0], 0);
+                multiIcon[0].Name = Path.GetFileName(filename);
+                saveIconDialog.FileName = multiIcon[0].Name;
+                _iconManager.Add(multiIcon[0], 0);
                 // A freshly loaded file counts as saved, so closing right away does not ask to
                 // save.
                 _iconManager.Saved = true;
                 // The loader's own list is emptied once its first icon has been handed to the
                 // manager.
-                off.Clear();
+                multiIcon.Clear();
                 UpdateImages();
                 this.Text = string.Format(Resources.IconFormTitleFormat, filename);
             }
@@ -216,7 +216,7 @@ namespace IconDeveloper
                 imglstFormats.Images.Clear();
                 // Saving and exporting stay off from design time until the first rebuild. This
                 // turns them on once and leaves them on.
-                if (btnSave.Enabled==false)
+                if (!btnSave.Enabled)
                 {
                     ApplicationState.State.SaveEnabled = true;
                     btnSave.Enabled = true;
@@ -638,17 +638,17 @@ namespace IconDeveloper
             _dirtyChecked = true;
             if (hueShifter.Dirty)
             {
-                DialogResult d = MessageBox.Show(
+                DialogResult result = MessageBox.Show(
                     this, 
                     String.Format(Resources.UnappliedColoringChangesFormatText, IconCollectionName), 
                     Resources.UnappliedColoringChanges, 
                     MessageBoxButtons.YesNoCancel, 
                     MessageBoxIcon.Question);
-                if (d == DialogResult.Yes)
+                if (result == DialogResult.Yes)
                 {
                     hueShifter.Apply();
                 }
-                else if (d == DialogResult.Cancel)
+                else if (result == DialogResult.Cancel)
                 {
                     return false;
                 }              
@@ -1268,12 +1268,12 @@ namespace IconDeveloper
                 string name = _iconManager.GetIconAtIndex(0).Name;
                 _iconManager.Clear();
                 _iconManager.Add(name);
-                foreach (ImageFormatEntry keyValue in keyValues.Keys)
+                foreach (ImageFormatEntry formatEntry in keyValues.Keys)
                 {
                     // Depths whose short name contains "32" keep real transparency. All others use
                     // black as the transparent colour.
-                    Color transparentColor = (keyValue.BitDepth.Contains("32")) ? Color.Transparent : Color.Black;
-                    _iconManager.Add(0, IconCreator.CreateIconImage(masterImage, keyValues[keyValue], keyValue.Size), transparentColor);
+                    Color transparentColor = (formatEntry.BitDepth.Contains("32")) ? Color.Transparent : Color.Black;
+                    _iconManager.Add(0, IconCreator.CreateIconImage(masterImage, keyValues[formatEntry], formatEntry.Size), transparentColor);
                 }
                 UpdateImages();
             }
