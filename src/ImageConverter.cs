@@ -116,25 +116,25 @@ namespace IconDeveloper
 			myBmi.cols = clrUsed > 0 ? ImageConverter.CreateColorPalette(source, clrUsed) : new UInt32[0];
 			Array.Resize(ref myBmi.cols, 256);
 
-			IntPtr pIcon = ImageConverter.GetDC(IntPtr.Zero);
+			IntPtr pScreenDC = ImageConverter.GetDC(IntPtr.Zero);
 
-			IntPtr m_New_Src_DC = ImageConverter.CreateCompatibleDC(pIcon);
+			IntPtr m_New_Src_DC = ImageConverter.CreateCompatibleDC(pScreenDC);
 			ImageConverter.SelectObject(m_New_Src_DC, pSrc);
 
 			IntPtr pBits;
 			// The new DIB owns its palette and pixel memory; BitBlt below maps each source pixel
 			// onto that palette.
 			IntPtr m_hBitmap_d = ImageConverter.CreateDIBSection(IntPtr.Zero, ref myBmi, ImageConverter.DIB_RGB_COLORS, out pBits, IntPtr.Zero, 0);
-			IntPtr m_hOld_d = ImageConverter.CreateCompatibleDC(pIcon);
-			ImageConverter.SelectObject(m_hOld_d, m_hBitmap_d);
-			ImageConverter.BitBlt(m_hOld_d, 0, 0, iWidth, iHeight, m_New_Src_DC, 0, 0, ImageConverter.SRCCOPY);
+			IntPtr m_New_Dest_DC = ImageConverter.CreateCompatibleDC(pScreenDC);
+			ImageConverter.SelectObject(m_New_Dest_DC, m_hBitmap_d);
+			ImageConverter.BitBlt(m_New_Dest_DC, 0, 0, iWidth, iHeight, m_New_Src_DC, 0, 0, ImageConverter.SRCCOPY);
 
 			// The managed Bitmap is made before the DIB and the device contexts are deleted, so
 			// the GDI handles can be freed right after.
 			Bitmap img = Bitmap.FromHbitmap(m_hBitmap_d);
 			ImageConverter.DeleteDC(m_New_Src_DC);
-			ImageConverter.DeleteDC(m_hOld_d);
-			ImageConverter.ReleaseDC(IntPtr.Zero, pIcon);
+			ImageConverter.DeleteDC(m_New_Dest_DC);
+			ImageConverter.ReleaseDC(IntPtr.Zero, pScreenDC);
 			ImageConverter.DeleteObject(pSrc);
 			ImageConverter.DeleteObject(m_hBitmap_d);
 			return img;
