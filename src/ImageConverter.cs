@@ -217,7 +217,7 @@ namespace IconDeveloper
 				nHueToColor = new Dictionary<int, List<Color>>();
 
 				//For each hue to hue
-				int reqHueSpace = merged ? (int)Math.Ceiling((float)360 / (float)hues.Count) : 360;
+				int reqHueSpace = merged ? (int)Math.Ceiling(360f / hues.Count) : 360;
 				// Hues are taken in pairs (0,1), (2,3) and so on; with an odd count the last hue
 				// is in no pair and is kept as it is.
 				for (int i = 1; i < hues.Count; i += 2)
