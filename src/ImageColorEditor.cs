@@ -1147,8 +1147,8 @@ namespace IconDeveloper
 			this._editingResult.ShiftColor = _shiftColor;
 			// The slider percent becomes a fraction. For example, 25 becomes 0.25, which
 			// AdjustImage adds to the 0..1 HSL values.
-			this._editingResult.Saturation = (float)(saturationTrackBar.Value / 100.0f);
-			this._editingResult.Luminance = (float)(luminanceTrackBar.Value / 100.0f);
+			this._editingResult.Saturation = saturationTrackBar.Value / 100.0f;
+			this._editingResult.Luminance = luminanceTrackBar.Value / 100.0f;
 			this._editingResult.Red = (float)redTrackBar.Value;
 			this._editingResult.Green = (float)(greenTrackBar.Value);
 			this._editingResult.Blue = (float)(blueTrackBar.Value);
