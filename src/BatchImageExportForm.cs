@@ -312,7 +312,7 @@ namespace IconDeveloper
 
             // Toggles: unchecks everything if all items are checked, otherwise checks all. An
             // empty list counts as fully checked.
-            bool check = !(lstImages.CheckedItems.Count == lstImages.Items.Count);
+            bool check = lstImages.CheckedItems.Count != lstImages.Items.Count;
 
             foreach (ListViewItem i in lstImages.Items)
             {
@@ -361,7 +361,7 @@ namespace IconDeveloper
                     // GetFriendlyBitDepth with false must return a plain number here, or int.Parse
                     // throws.
                     bool check = chkBitDepth.Checked && 
-                                 (decimal)int.Parse(IconCollectionManager.GetFriendlyBitDepth(
+                                 int.Parse(IconCollectionManager.GetFriendlyBitDepth(
                                  (System.Drawing.Imaging.PixelFormat)i.Tag, false)) == upDownBitDepth.Value;
 
                     // Size alone matches if either side equals the value, so 32 matches a 32x32
@@ -369,14 +369,14 @@ namespace IconDeveloper
                     if (!chkBitDepth.Checked)
                     {
                         check = chkSize.Checked && 
-                               ((decimal)image.Height == upDownSize.Value ||
-                                (decimal)image.Width == upDownSize.Value);
+                               (image.Height == upDownSize.Value ||
+                                image.Width == upDownSize.Value);
                     }
                     else if (check && chkSize.Checked)
                     {
                         check &= chkSize.Checked &&
-                                 ((decimal)image.Height == upDownSize.Value ||
-                                  (decimal)image.Width == upDownSize.Value);
+                                 (image.Height == upDownSize.Value ||
+                                  image.Width == upDownSize.Value);
                     }
 
                     i.Checked = check;
