@@ -133,11 +133,11 @@ namespace IconDeveloper
             // bounds 160 and 240, and 250 gives an upper bound of 300.
             float lowerPercentage = 1.0f - ((float)transparencyRange.Value / (float)transparencyRange.Maximum);
             float higherPercentage = 1f + (1.0f - lowerPercentage);
-            lower = Color.FromArgb((int)((float)color.A * lowerPercentage), (int)((float)color.R * lowerPercentage), (int)((float)color.G * lowerPercentage), (int)((float)color.B * lowerPercentage));
-            int A = (int)((float)color.A * higherPercentage);
-            int R = (int)((float)color.R * higherPercentage);
-            int G = (int)((float)color.G * higherPercentage);
-            int B = (int)((float)color.B * higherPercentage);
+            lower = Color.FromArgb((int)(color.A * lowerPercentage), (int)(color.R * lowerPercentage), (int)(color.G * lowerPercentage), (int)(color.B * lowerPercentage));
+            int A = (int)(color.A * higherPercentage);
+            int R = (int)(color.R * higherPercentage);
+            int G = (int)(color.G * higherPercentage);
+            int B = (int)(color.B * higherPercentage);
             // Color.FromArgb rejects components above 255. The lower factor stays within 0..1, so
             // only the upper bound needs clamping.
             if (A > 255)
