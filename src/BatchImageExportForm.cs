@@ -314,9 +314,9 @@ namespace IconDeveloper
             // empty list counts as fully checked.
             bool check = lstImages.CheckedItems.Count != lstImages.Items.Count;
 
-            foreach (ListViewItem i in lstImages.Items)
+            foreach (ListViewItem item in lstImages.Items)
             {
-                i.Checked = check;
+                item.Checked = check;
             }
 
             if (check)
@@ -354,15 +354,15 @@ namespace IconDeveloper
                 chkAll.Checked = false;
                 chkAll.CheckedChanged += OnSelectAllCheckChanged;
 
-                foreach (ListViewItem i in lstImages.Items)
+                foreach (ListViewItem item in lstImages.Items)
                 {
-                    Image image = _imageDictionary[i.Index];
+                    Image image = _imageDictionary[item.Index];
 
                     // GetFriendlyBitDepth with false must return a plain number here, or int.Parse
                     // throws.
                     bool check = chkBitDepth.Checked && 
                                  int.Parse(IconCollectionManager.GetFriendlyBitDepth(
-                                 (System.Drawing.Imaging.PixelFormat)i.Tag, false)) == upDownBitDepth.Value;
+                                 (System.Drawing.Imaging.PixelFormat)item.Tag, false)) == upDownBitDepth.Value;
 
                     // Size alone matches if either side equals the value, so 32 matches a 32x32
                     // image. With both filters on, an item must match both.
@@ -379,7 +379,7 @@ namespace IconDeveloper
                                   image.Width == upDownSize.Value);
                     }
 
-                    i.Checked = check;
+                    item.Checked = check;
                 }
             }
         }        
