@@ -340,11 +340,11 @@ namespace IconDeveloper
             foreach (PictureBox pb in _boxesToImagesDict.Keys)
             {
                 // Get disposable copy of original clone...
-                Image image = _boxesToImagesDict[pb].Clone() as Bitmap;
+                Bitmap image = _boxesToImagesDict[pb].Clone() as Bitmap;
 
                 // Apply adjustments (replacing old picture box image)
                 pb.Image.Dispose();
-                pb.Image = ImageColorEditor.AdjustImage(image as Bitmap,
+                pb.Image = ImageColorEditor.AdjustImage(image,
                     imageColorEditor.ImageEditingResult);
 
                 pb.Invalidate();
@@ -452,17 +452,17 @@ namespace IconDeveloper
             // Apply changes to the preview images if checked
             if (checkPreview.Checked)
             {
-                foreach (Image i in _boxesToImagesDict.Values)
+                foreach (Image image in _boxesToImagesDict.Values)
                 {
-                    ImageColorEditor.AdjustImage(i as Bitmap, result);
+                    ImageColorEditor.AdjustImage(image as Bitmap, result);
                 }
             }
             else
             {
                 // Dispose existing preview images
-                foreach (Image i in _boxesToImagesDict.Values)
+                foreach (Image image in _boxesToImagesDict.Values)
                 {
-                    i.Dispose();
+                    image.Dispose();
                 }
                 // Previews are rebuilt from the recolored collection, and the rebuild only adds
                 // entries, so the old ones are cleared first.
