@@ -479,47 +479,33 @@ namespace IconDeveloper
         /// <returns></returns>
         public static MultiIconFormat GetMultiIconFormatFromFileExtension(string extension)
         {
-            // The table maps lower-cased extensions to case numbers for the switch below. Adding
-            // an extension needs both an entry here and a case there.
-            var extensionCases = new System.Collections.Generic.Dictionary<string, int>(7);
-            extensionCases.Add( "ico",0);
-            extensionCases.Add("cpl", 1);
-            extensionCases.Add("dll", 2);
-            extensionCases.Add("exe",3);
-            extensionCases.Add( "ocx",4);
-            extensionCases.Add("src",5);
-            extensionCases.Add("icl",6);
             // Unknown extensions, and "icl" itself, fall back to ICL.
             MultiIconFormat retVal = MultiIconFormat.ICL; // default : .icl
             // Every dot is removed, not just a leading one. ".ICO" gives "ico", while "a.ico"
             // gives "aico" and so falls back to ICL. A null extension throws on ToLower.
             string key = extension.ToLower().Replace(".", string.Empty);
-            if (extensionCases.ContainsKey(key))
+            switch (key)
             {
-
-                switch (extensionCases[key])
-                {
-                    case 0: //"ico":
-                        retVal = MultiIconFormat.ICO;
-                        break;
-                    case 1: //"cpl":
-                        retVal = MultiIconFormat.CPL;
-                        break;
-                    case 2: //"dll":
-                        retVal = MultiIconFormat.DLL;
-                        break;
-                    case 3: //"exe":
-                        retVal = MultiIconFormat.EXE;
-                        break;
-                    case 4: //"ocx":
-                        retVal = MultiIconFormat.OCX;
-                        break;
-                    case 5: //"src":
-                        retVal = MultiIconFormat.SRC;
-                        break;
-                    default:
-                        break;
-                }
+                case "ico":
+                    retVal = MultiIconFormat.ICO;
+                    break;
+                case "cpl":
+                    retVal = MultiIconFormat.CPL;
+                    break;
+                case "dll":
+                    retVal = MultiIconFormat.DLL;
+                    break;
+                case "exe":
+                    retVal = MultiIconFormat.EXE;
+                    break;
+                case "ocx":
+                    retVal = MultiIconFormat.OCX;
+                    break;
+                case "src":
+                    retVal = MultiIconFormat.SRC;
+                    break;
+                default:
+                    break;
             }
             return retVal;
         }
